@@ -30,9 +30,9 @@ namespace IoT
 
         private List<string > GetEntityPids() 
         {
-          // Strips the .db3 or .DB3 extension and the exact folder-plus-backslash prefix, so with
+          // Strips the .db3 or .DB3 extension and the exact folder-plus-separator prefix, so with
           // folder "C:\db" the file "C:\db\lamp1.db3" gives Pid "lamp1".
-          var res = Directory.EnumerateFiles(this.databaseFolder, "*.db3").Select(f => f.Replace(".db3", "").Replace(".DB3", "").Replace(this.databaseFolder + "\\", "")).ToList();
+          var res = Directory.EnumerateFiles(this.databaseFolder, "*.db3").Select(f => f.Replace(".db3", "").Replace(".DB3", "").Replace(this.databaseFolder + Path.DirectorySeparatorChar, "")).ToList();
           return res;
         } 
 
@@ -62,7 +62,7 @@ namespace IoT
 
         public void Store( IotEntity state )
             {
-            var sqliteStorage = new StorageManagerSqliteImplementation( state.Pid );
+            var sqliteStorage = new StorageManagerSqliteImplementation( this.databaseFolder, state.Pid );
             sqliteStorage.Store( state );
 
             }
@@ -79,7 +79,7 @@ namespace IoT
 
         public void Delete( IotEntity state )
             {
-            var sqliteStorage = new StorageManagerSqliteImplementation(state.Pid);
+            var sqliteStorage = new StorageManagerSqliteImplementation(this.databaseFolder, state.Pid);
             sqliteStorage.Delete(state);
             }
 
@@ -92,7 +92,7 @@ namespace IoT
                 // DeviceId clears observations on every device.
                 if (device.Pid.Equals(query.DeviceId) || string.IsNullOrEmpty(query.DeviceId))
                     {
-                    var storageManager = new StorageManagerSqliteImplementation(device.Pid);
+                    var storageManager = new StorageManagerSqliteImplementation(this.databaseFolder, device.Pid);
                     storageManager.DeleteObservations(query);
                     }
                 }

@@ -40,11 +40,11 @@ namespace IoT
             var reqHeaderProperties = new HttpRequestMessageProperty();
             try {
 
-               if ( !string.IsNullOrEmpty( Properties.Settings.Default.HttpHeaders ) ) 
+               if ( !string.IsNullOrEmpty( StorageManager.Properties.Settings.Default.HttpHeaders ) ) 
                    {
                     // HttpHeaders is a semicolon list of name=value pairs, and empty entries are
                     // dropped.
-                    string[] headerArray = Properties.Settings.Default.HttpHeaders.Split( new string[ ] { ";" }, StringSplitOptions.RemoveEmptyEntries );
+                    string[] headerArray = StorageManager.Properties.Settings.Default.HttpHeaders.Split( new string[ ] { ";" }, StringSplitOptions.RemoveEmptyEntries );
                     if ( headerArray != null )
                         {
                         foreach ( var header in headerArray )

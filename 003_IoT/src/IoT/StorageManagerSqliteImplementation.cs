@@ -2016,7 +2016,7 @@ namespace IoT
                         // Both unset gives an empty array; no matching row gives null.
                         if (-1 != meta_DataStorageWindowInMilliseconds)
                         {
-                            items.Add(new StorageWindow() { Type = WindowTypeEnum.TimeSpan, Window = meta_DataStorageWindowInMilliseconds });
+                            items.Add(new StorageWindow() { Type = WindowTypeEnum.TimeSpan, Window = meta_DataStorageWindowInMilliseconds / 1000 });
                         }
                         if (-1 != meta_DataStorageWindowInRows)
                         {
