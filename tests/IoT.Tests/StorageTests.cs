@@ -37,5 +37,87 @@ namespace IoT.Tests
             Assert.Equal(2, store.ScalarQuery(all, ScalarResult.Count));
             Assert.Equal(25, store.ScalarQuery(all, ScalarResult.Average));
         }
+
+        static int Rows(StorageManagerSqliteImplementation store, string property)
+        {
+            return store.RetrieveTable("select * from VariableChanged where Name='" + property + "'").SelectNodes("//row").Count;
+        }
+
+        [Fact]
+        public void EventIsFoundByDeviceAndState()
+        {
+            string id = NewId();
+            var store = new StorageManagerSqliteImplementation(id);
+            store.StoreEvent(new IotEventItem { DeviceId = id, State = "Alarm", Topic = "door", Content = "open", Timestamp = DateTime.Now.ToString("s") });
+
+            var found = store.QueryEvent(new EventQuery { DeviceId = id, State = "alarm" });
+            Assert.Equal("door", Assert.Single(found).Topic);
+            Assert.Equal("open", found[0].Content);
+            Assert.Empty(store.QueryEvent(new EventQuery { DeviceId = id }));
+        }
+
+        [Fact]
+        public void RetentionWindowsTrimStoredRows()
+        {
+            string id = NewId();
+            var store = new StorageManagerSqliteImplementation(id);
+            store.Store(Reading(id, "rows", "1", DateTime.Now.AddMinutes(-3)));
+            store.SetPropertyConfiguration("rows", new IotPropertyConfiguration { StorageWindows = new[] { new StorageWindow { Type = WindowTypeEnum.Element, Window = 2 } } });
+            store.Store(Reading(id, "rows", "2", DateTime.Now.AddMinutes(-2)));
+            store.Store(Reading(id, "rows", "3", DateTime.Now.AddMinutes(-1)));
+            Assert.Equal(2, Rows(store, "rows"));
+
+            // A window of 60 s reads back as 60 s and removes a reading two hours old.
+            store.Store(Reading(id, "span", "1", DateTime.Now.AddHours(-2)));
+            store.SetPropertyConfiguration("span", new IotPropertyConfiguration { StorageWindows = new[] { new StorageWindow { Type = WindowTypeEnum.TimeSpan, Window = 60 } } });
+            Assert.Equal(60, store.GetPropertyConfiguration("span").StorageWindows.Single().Window);
+            store.Store(Reading(id, "span", "2", DateTime.Now));
+            Assert.Equal(1, Rows(store, "span"));
+            Assert.Null(store.GetPropertyConfiguration("unknown"));
+        }
+
+        [Fact]
+        public void DeleteObservationsRemovesOnlyTheRange()
+        {
+            string id = NewId();
+            var store = new StorageManagerSqliteImplementation(id);
+            for (int h = 1; h <= 3; h++) store.Store(Reading(id, "temp", h.ToString(), DateTime.Now.AddHours(-h)));
+            store.DeleteObservations(new IoTStateObservationsQuery { PropertyId = "temp", After = DateTime.Now.AddHours(-2.5), Before = DateTime.Now.AddHours(-1.5) });
+            var values = store.Query(new DeviceQuery { DeviceId = id, PropertyId = "temp" }).Where(e => e.Pid == id)
+                .SelectMany(e => e.Properties).SelectMany(p => p.Observations).Select(o => o.Value).OrderBy(v => v);
+            Assert.Equal(new[] { "1", "3" }, values);
+        }
+
+        [Fact]
+        public void FolderStoreServesTheDevicesOfItsOwnFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), NewId());
+            Directory.CreateDirectory(folder);
+            var lamp = NewId() + "lamp";
+            var folderStore = new RemoteSqlLiteStorageManagerImplementation(folder);
+            folderStore.Store(Reading(lamp, "on", "1", DateTime.Now));
+            new StorageManagerSqliteImplementation(folder, "other").Store(Reading("other", "on", "0", DateTime.Now));
+            Assert.True(File.Exists(Path.Combine(folder, lamp + ".db3")));
+
+            var found = folderStore.Query(new DeviceQuery { DeviceIdLike = "lamp$" });
+            Assert.Contains(found, e => e.Pid == lamp);
+            Assert.DoesNotContain(found, e => e.Pid == "other");
+            var values = folderStore.Query(new DeviceQuery { DeviceId = lamp, PropertyId = "on" }).Where(e => e.Pid == lamp).SelectMany(e => e.Properties).SelectMany(p => p.Observations);
+            Assert.Equal(new[] { "1" }, values.Select(o => o.Value));
+
+            folderStore.DeleteObservations(new IoTStateObservationsQuery { DeviceId = lamp, PropertyId = "on" });
+            Assert.Empty(folderStore.Query(new DeviceQuery { DeviceId = lamp, PropertyId = "on" }).SelectMany(e => e.Properties ?? new System.Collections.Generic.List<IotProperty>()).SelectMany(p => p.Observations ?? new System.Collections.Generic.List<IotStateObservation>()));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void FactoriesHandOutStoresOfTheGivenDevice()
+        {
+            string id = NewId();
+            var store = StorageManagerFactory.GetDeviceStorageManager("IoT", "StorageManagerSqliteImplementation", id);
+            ((ITimeSeries)store).StoreObservations(Reading(id, "temp", "7", DateTime.Now));
+            Assert.Equal(1, DeviceStorageManager.GetDeviceStorageManager(id).ScalarQuery(new DeviceQuery { DeviceId = id, PropertyId = "temp" }, ScalarResult.Count));
+            Assert.Throws<ApplicationException>(() => StorageManagerFactory.GetDeviceStorageManager("IoT", "NoSuchStore", id));
+        }
     }
 }

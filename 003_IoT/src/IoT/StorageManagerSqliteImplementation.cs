@@ -403,7 +403,7 @@ namespace IoT
         #endregion
 
         #region Setup
-        internal StorageManagerSqliteImplementation()
+        public StorageManagerSqliteImplementation()
         {
             path = System.Configuration.ConfigurationSettings.AppSettings["DeviceDBPath"];
             AssemblyResolver.HandleUnresovledAssemblies();
