@@ -1273,7 +1273,7 @@ namespace IoT
                 {
                     string restpath = GetWhat.Substring(Math.Min(GetWhat.IndexOf('?') + 1, GetWhat.Length));
                     string[] ss1 = { "&" };
-                    string[] xpathquery1 = restpath.Split(ss1);
+                    string[] xpathquery1 = restpath.Split(ss1, StringSplitOptions.None);
                     if (xpathquery1.Length == 1)
                     {
                         string resource_id = "";
@@ -1320,7 +1320,7 @@ namespace IoT
                 {
                     string restpath = GetWhat.Substring(Math.Min(GetWhat.IndexOf('?') + 1, GetWhat.Length));
                     string[] ss1 = { "&" };
-                    string[] xpathquery1 = restpath.Split(ss1);
+                    string[] xpathquery1 = restpath.Split(ss1, StringSplitOptions.None);
                     if (xpathquery1.Length == 2)
                     {
                         string scpdendpoint = "";

@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Xml;
+using OpenSource.UPnP;
+using Xunit;
+
+namespace IoT.Tests
+{
+    /// <summary>
+    /// The program's two devices on their fixed ports, sharing one catalogue, as Program.Main joins them.
+    /// </summary>
+    public class ProgramFixture : IDisposable
+    {
+        public IoTResourceCatalogue ResourceCatalogue = new IoTResourceCatalogue();
+        public OGCApplicationResourceManagerDevice ResourceManager = new OGCApplicationResourceManagerDevice("ApplicationIoTResourceManager", "OGCApplicationIoTResourceManager", "SyraLio", "urn:schemas-upnp-org:IoTdevice:OGCapplicationIoTresourcemanager:1");
+        public ApplicationServiceManagerDevice ServiceManager = new ApplicationServiceManagerDevice("ApplicationServiceManager", "ApplicationServiceManager", "Vendor Labs", "urn:schemas-upnp-org:IoTdevice:applicationservicemanager:1");
+        public string ResourceManagerWS, ServiceManagerWS;
+
+        public ProgramFixture()
+        {
+            ResourceManager.SetResourceCatalogue(ResourceCatalogue);
+            ServiceManager.SetResourceCatalogue(ResourceCatalogue);
+            ResourceManager.Start();
+            ResourceManagerWS = ResourceManager.CreateWS();
+            ServiceManager.Start();
+            ServiceManagerWS = ServiceManager.CreateWS();
+            ResourceCatalogue.Rescan();
+        }
+
+        public void Dispose()
+        {
+            ResourceManager.Stop();
+            ServiceManager.Stop();
+        }
+
+        public static string Get(string url)
+        {
+            using (WebClient client = new WebClient()) return client.DownloadString(url);
+        }
+
+        /// <summary>A SOAP call; returns the text of the response's first argument.</summary>
+        public static string Soap(string url, string ns, string action, string args, string soapaction = null)
+        {
+            string body = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><u:" + action + " xmlns:u=\"" + ns + "\">" + args + "</u:" + action + "></s:Body></s:Envelope>";
+            using (WebClient client = new WebClient())
+            {
+                client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                client.Headers["SOAPACTION"] = "\"" + (soapaction ?? ns + "#" + action) + "\"";
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(client.UploadString(url, body));
+                XmlNode result = doc.SelectSingleNode("//*[local-name()='" + action + "Response']/*");
+                return result == null ? "" : result.InnerText;
+            }
+        }
+
+        public static string Catalogue(string action, string args = "")
+        {
+            return Soap("http://127.0.0.1:44441/upnp/catalogueservice/control", "urn:schemas-upnp-org:service:catalogueservice::1", action, args);
+        }
+    }
+
+    [CollectionDefinition("Program", DisableParallelization = true)]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture> { }
+
+    [Collection("Program")]
+    public class ProgramTests
+    {
+        private readonly ProgramFixture program;
+
+        public ProgramTests(ProgramFixture program) { this.program = program; }
+
+        [Fact]
+        public void DevicesServeTheirDescriptionsAndFindEachOther()
+        {
+            Assert.Contains("<friendlyName>OGCApplicationIoTResourceManager</friendlyName>", ProgramFixture.Get("http://127.0.0.1:44441/"));
+            string endpoints = ProgramFixture.Catalogue("GetIoTResourcesEndpoints");
+            Assert.Contains("http://127.0.0.1:44441/", endpoints);
+            Assert.Contains("http://127.0.0.1:44442/", endpoints);
+            Assert.Contains("<NumberOfIoTResources>", ProgramFixture.Catalogue("GetNumberOfIoTResources"));
+            Assert.Contains("<friendlyName>ApplicationServiceManager</friendlyName>", ProgramFixture.Get("http://127.0.0.1:44441/iotresources"));
+        }
+
+        [Fact]
+        public void ManualResourcesArePreloadedRegisteredAndDeregistered()
+        {
+            string manual = ProgramFixture.Catalogue("GetManualIoTResources");
+            foreach (string id in new[] { "bin1", "bin2", "bin3" }) Assert.Contains("<IoTresourceid>" + id + "</IoTresourceid>", manual);
+
+            string scpd = Path.GetFullPath(Path.Combine("resources", "bin2.xml"));
+            string register = "http://127.0.0.1:44441/services/catalogue/actions/registerresource?scpd=" + scpd + "&restendpoint=http://127.0.0.1:44442/";
+            Assert.StartsWith("<IoTresourceRegistered><IoTresourceid>http://127.0.0.1/bin2</IoTresourceid>", ProgramFixture.Get(register));
+            Assert.StartsWith("<IoTresourceAlreadyRegistered>", ProgramFixture.Get(register));
+            string deregister = "http://127.0.0.1:44441/services/catalogue/actions/deregisterresource?resourceid=";
+            Assert.StartsWith("<IoTresourceDeRegistered>", ProgramFixture.Get(deregister + "http://127.0.0.1/bin2"));
+            Assert.StartsWith("<IoTresourceDeRegisteredFailed>", ProgramFixture.Get(deregister + "http://127.0.0.1/bin2"));
+        }
+
+        [Fact]
+        public void XPathSearchAnswersMatchingDevicesAndManualResources()
+        {
+            string found = ProgramFixture.Catalogue("GetIoTResourcesFromXpath", "<xpath>//IoT:IoTresourceid[.='ApplicationServiceManager' or .='bin3']</xpath>");
+            Assert.Contains("<resourceendpoint xmlns=\"IoT\">http://127.0.0.1:44442/</resourceendpoint>", found);
+            Assert.Contains("<IoTresourceid xmlns=\"IoT\">bin3</IoTresourceid>", found);
+            Assert.DoesNotContain("<IoTresourceid xmlns=\"IoT\">bin1</IoTresourceid>", found);
+            Assert.Contains("<nomatch />", ProgramFixture.Get("http://127.0.0.1:44442/Match?xpath=//IoT:nosuchfield"));
+        }
+
+        [Fact]
+        public void ChainedRestCallReachesTheResourceServices()
+        {
+            string result = ProgramFixture.Get("http://127.0.0.1:44441/iotresources/ApplicationServiceManager/services/applicationservicemanager");
+            Assert.Contains("<endpoint>http://127.0.0.1:44442/services/applicationservicemanager</endpoint>", result);
+            Assert.Contains("<name>GetServicesXPath</name>", result);
+        }
+
+        [Fact]
+        public void ServiceManagerListsServicesOverUpnpAndItsWebService()
+        {
+            string services = ProgramFixture.Soap("http://127.0.0.1:44442/upnp/applicationservicemanagerservice/control", "urn:schemas-upnp-org:service:applicationservicemanagerservice::1", "GetServicesXPath", "<xpath>//IoT:IoTresourceid[.='ApplicationIoTResourceManager']</xpath>");
+            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/catalogue\"", services);
+            Assert.Contains("<name>RegisterResource</name>", services);
+
+            string atendpoint = ProgramFixture.Soap(program.ServiceManagerWS, "http://tempuri.org/", "GetServicesAtEndpoint", "<u:endpoint>" + program.ResourceManagerWS + "</u:endpoint>",
+                "http://tempuri.org/IIoTApplicationServiceManagerDevice_ApplicationServiceManagerServiceWSService/GetServicesAtEndpoint");
+            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/OGCService\"", atendpoint);
+            Assert.Equal(ProgramFixture.Catalogue("GetIoTResourcesEndpoints"), ProgramFixture.Soap(program.ResourceManagerWS, "http://tempuri.org/", "GetIoTResourcesEndpoints", "",
+                "http://tempuri.org/IApplicationDeviceManager/GetIoTResourcesEndpoints"));
+        }
+
+        [Fact]
+        public void UnreachableDeviceBecomesAnErrorResourceUntilRemoved()
+        {
+            UPnPDevice device = new UPnPDevice { FriendlyName = "Vanishing", DeviceURN = "urn:schemas-upnp-org:IoTdevice:test:1" };
+            device.StartDevice(0);
+            program.ResourceCatalogue.Rescan();
+            Assert.Contains(device.LocationURL, ProgramFixture.Catalogue("GetIoTResourcesEndpoints"));
+
+            device.StopDevice();
+            program.ResourceCatalogue.GetIoTDevicesByXpath("/*");
+            program.ResourceCatalogue.CheckErrorDevices();
+            Assert.Contains(device.LocationURL, ProgramFixture.Catalogue("GetErrorIoTResources"));
+            Assert.DoesNotContain(device.LocationURL, ProgramFixture.Catalogue("GetIoTResourcesEndpoints"));
+            ProgramFixture.Catalogue("RemoveErrorIoTResources");
+            Assert.DoesNotContain(device.LocationURL, ProgramFixture.Catalogue("GetErrorIoTResources"));
+        }
+    }
+}
