@@ -9,7 +9,7 @@ namespace IoT
     /// </summary>
     public class MsmqDataTargetImplementation : IDataTarget
     {
-        static MessageQueue jobQueue = null;
+        MessageQueue jobQueue = null;
         private bool _isInitialized;
         private string _observationsJobQueueName;
 
