@@ -38,6 +38,7 @@ namespace NetworkManager
             var response = httpWebRequest.GetResponse() as HttpWebResponse;
 
             IoT.IotProperty value = IoT.IotEntity.DeserializeXmlStream<IoT.IotProperty>(response.GetResponseStream());
+            response.Close();
 
             if (null != value)
             {
@@ -62,6 +63,7 @@ namespace NetworkManager
             var response = httpWebRequest.GetResponse() as HttpWebResponse;
 
             IoT.IotEntity value = IoT.IotEntity.DeserializeXmlStream<IoT.IotEntity>(response.GetResponseStream());
+            response.Close();
 
             if (null != value)
             {

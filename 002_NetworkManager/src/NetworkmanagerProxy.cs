@@ -170,8 +170,8 @@ namespace NetworkManager
         {
             try
             {
-                // Does nothing unless IsRegisteredAtNetworkManager is true. The registration
-                // method shown never sets this flag, so callers must set it.
+                // Does nothing unless IsRegisteredAtNetworkManager is true, which a successful
+                // RegisterAtNetworkManager sets.
                 if (this.IsRegisteredAtNetworkManager)
                 {
                     if (NetworkManager.Properties.Settings.Default.NetworkManagerVersion.Equals("2.0"))
@@ -229,6 +229,7 @@ namespace NetworkManager
 
                     this.Registration = nm_2_0.registerService(parts, address, "eu.linksmart.network.backbone.impl.soap.BackboneSOAPImpl");
                     Console.WriteLine("Registered at NM2.0: {0}", this.Registration.virtualAddressAsString);
+                    this.IsRegisteredAtNetworkManager = true;
                     return this.Registration.virtualAddressAsString;
                 }
                 return null;
