@@ -144,6 +144,7 @@ namespace IoT
 
                 // Registers m_wsendpoint as it stands after InitiateWebService above.
                 check = new IoTNMRegistration(m_wsendpoint, serviceDescriptors); 
+                check.RegistererServiceAndStartMonitoring();
             }
             return m_wsendpoint;
         }
