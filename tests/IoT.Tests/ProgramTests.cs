@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -17,6 +18,19 @@ namespace IoT.Tests
         public OGCApplicationResourceManagerDevice ResourceManager = new OGCApplicationResourceManagerDevice("ApplicationIoTResourceManager", "OGCApplicationIoTResourceManager", "SyraLio", "urn:schemas-upnp-org:IoTdevice:OGCapplicationIoTresourcemanager:1");
         public ApplicationServiceManagerDevice ServiceManager = new ApplicationServiceManagerDevice("ApplicationServiceManager", "ApplicationServiceManager", "Vendor Labs", "urn:schemas-upnp-org:IoTdevice:applicationservicemanager:1");
         public string ResourceManagerWS, ServiceManagerWS;
+
+        /// <summary>
+        /// Mono reads application settings only from the entry assembly's config (else System.dll's), and
+        /// the test domain has no entry assembly, so the IoT.Properties.Settings of the test config are set here.
+        /// </summary>
+        static ProgramFixture()
+        {
+            XmlDocument config = new XmlDocument();
+            config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            SettingsBase settings = (SettingsBase)typeof(Program).Assembly.GetType("IoT.Properties.Settings").GetProperty("Default").GetValue(null);
+            foreach (XmlElement setting in config.SelectNodes("//IoT.Properties.Settings/setting"))
+                settings[setting.GetAttribute("name")] = Convert.ChangeType(setting.InnerText, settings.Properties[setting.GetAttribute("name")].PropertyType);
+        }
 
         public ProgramFixture()
         {
