@@ -14,7 +14,12 @@ using Xunit;
 
 namespace IoT.Tests
 {
-    // Runs against the Network Manager stand-in on its real ports (9090, 8082), started per test.
+    // Runs against the Network Manager stand-in on its real ports (9090, 8082), started per test; not
+    // beside the "Program" collection, whose fixture runs the stand-in on the same ports.
+    [CollectionDefinition("NetworkManager", DisableParallelization = true)]
+    public class NetworkManagerCollection { }
+
+    [Collection("NetworkManager")]
     public class NetworkManagerTests : IDisposable
     {
         const string Tunnel = "http://127.0.0.1:8082/SOAPTunneling/0/";

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -9,10 +10,20 @@ using Xunit;
 namespace IoT.Tests
 {
     /// <summary>
-    /// The program's two devices on their fixed ports, sharing one catalogue, as Program.Main joins them.
+    /// The program's two devices on their fixed ports, sharing one catalogue, as Program.Main joins them,
+    /// registered at the Network Manager stand-in (RegisterInNetworkManager is true in the test config)
+    /// and publishing to the MQTT broker on 127.0.0.1:1883.
     /// </summary>
     public class ProgramFixture : IDisposable
     {
+        /// <summary>
+        /// The program's IoT.Properties.Settings. In the test runner Mono reads them from no config file
+        /// (lacking an entry assembly it looks for System.dll.config), so MQTT is turned on here, before
+        /// the devices connect in their constructors.
+        /// </summary>
+        public static readonly SettingsBase Settings = (SettingsBase)typeof(IoTResource).Assembly.GetType("IoT.Properties.Settings").GetProperty("Default").GetValue(null);
+        static ProgramFixture() { Settings["SendMQTTEvents"] = true; }
+        public NetworkManagerStandIn.NetworkManagerServer NetworkManager = new NetworkManagerStandIn.NetworkManagerServer();
         public IoTResourceCatalogue ResourceCatalogue = new IoTResourceCatalogue();
         public OGCApplicationResourceManagerDevice ResourceManager = new OGCApplicationResourceManagerDevice("ApplicationIoTResourceManager", "OGCApplicationIoTResourceManager", "SyraLio", "urn:schemas-upnp-org:IoTdevice:OGCapplicationIoTresourcemanager:1");
         public ApplicationServiceManagerDevice ServiceManager = new ApplicationServiceManagerDevice("ApplicationServiceManager", "ApplicationServiceManager", "Vendor Labs", "urn:schemas-upnp-org:IoTdevice:applicationservicemanager:1");
@@ -20,6 +31,7 @@ namespace IoT.Tests
 
         public ProgramFixture()
         {
+            NetworkManager.Start();
             ResourceManager.SetResourceCatalogue(ResourceCatalogue);
             ServiceManager.SetResourceCatalogue(ResourceCatalogue);
             ResourceManager.Start();
@@ -33,6 +45,7 @@ namespace IoT.Tests
         {
             ResourceManager.Stop();
             ServiceManager.Stop();
+            NetworkManager.Stop();
         }
 
         public static string Get(string url)
