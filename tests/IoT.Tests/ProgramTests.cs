@@ -10,30 +10,28 @@ using Xunit;
 namespace IoT.Tests
 {
     /// <summary>
-    /// The program's two devices on their fixed ports, sharing one catalogue, as Program.Main joins them.
+    /// The program's two devices on their fixed ports, sharing one catalogue, as Program.Main joins them,
+    /// registered at the Network Manager stand-in (RegisterInNetworkManager is true in the test config)
+    /// and publishing to the MQTT broker on 127.0.0.1:1883.
     /// </summary>
     public class ProgramFixture : IDisposable
     {
+        /// <summary>
+        /// The program's IoT.Properties.Settings. In the test runner Mono reads them from no config file
+        /// (lacking an entry assembly it looks for System.dll.config), so MQTT is turned on here, before
+        /// the devices connect in their constructors.
+        /// </summary>
+        public static readonly SettingsBase Settings = (SettingsBase)typeof(IoTResource).Assembly.GetType("IoT.Properties.Settings").GetProperty("Default").GetValue(null);
+        static ProgramFixture() { Settings["SendMQTTEvents"] = true; }
+        public NetworkManagerStandIn.NetworkManagerServer NetworkManager = new NetworkManagerStandIn.NetworkManagerServer();
         public IoTResourceCatalogue ResourceCatalogue = new IoTResourceCatalogue();
         public OGCApplicationResourceManagerDevice ResourceManager = new OGCApplicationResourceManagerDevice("ApplicationIoTResourceManager", "OGCApplicationIoTResourceManager", "SyraLio", "urn:schemas-upnp-org:IoTdevice:OGCapplicationIoTresourcemanager:1");
         public ApplicationServiceManagerDevice ServiceManager = new ApplicationServiceManagerDevice("ApplicationServiceManager", "ApplicationServiceManager", "Vendor Labs", "urn:schemas-upnp-org:IoTdevice:applicationservicemanager:1");
         public string ResourceManagerWS, ServiceManagerWS;
 
-        /// <summary>
-        /// Mono reads application settings only from the entry assembly's config (else System.dll's), and
-        /// the test domain has no entry assembly, so the IoT.Properties.Settings of the test config are set here.
-        /// </summary>
-        static ProgramFixture()
-        {
-            XmlDocument config = new XmlDocument();
-            config.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            SettingsBase settings = (SettingsBase)typeof(Program).Assembly.GetType("IoT.Properties.Settings").GetProperty("Default").GetValue(null);
-            foreach (XmlElement setting in config.SelectNodes("//IoT.Properties.Settings/setting"))
-                settings[setting.GetAttribute("name")] = Convert.ChangeType(setting.InnerText, settings.Properties[setting.GetAttribute("name")].PropertyType);
-        }
-
         public ProgramFixture()
         {
+            NetworkManager.Start();
             ResourceManager.SetResourceCatalogue(ResourceCatalogue);
             ServiceManager.SetResourceCatalogue(ResourceCatalogue);
             ResourceManager.Start();
@@ -47,6 +45,7 @@ namespace IoT.Tests
         {
             ResourceManager.Stop();
             ServiceManager.Stop();
+            NetworkManager.Stop();
         }
 
         public static string Get(string url)
