@@ -161,7 +161,7 @@ namespace IoT
             catch (Exception e)
             {
                 UPnPCustomException upnp = e as UPnPCustomException;
-                HTTPMessage error = GetIoTResourceSuccessResponse("<error><code>" + (upnp == null ? 501 : upnp.ErrorCode) + "</code><description>" + SecurityElementEscape(e.Message) + "</description></error>");
+                HTTPMessage error = GetIoTResourceSuccessResponse("<error><code>" + (upnp == null ? 501 : upnp.ErrorCode) + "</code><description>" + System.Security.SecurityElement.Escape(e.Message) + "</description></error>");
                 error.StatusCode = 500;
                 error.StatusData = "Internal Server Error";
                 return error;
@@ -175,7 +175,7 @@ namespace IoT
         {
             if (GetWhat == "/" || GetWhat == "")
                 return GetIoTResourceSuccessResponse(Encoding.UTF8.GetString(GetDescriptionXml()));
-            HTTPMessage notfound = GetIoTResourceSuccessResponse("<error>" + SecurityElementEscape(GetWhat) + " not found</error>");
+            HTTPMessage notfound = GetIoTResourceSuccessResponse("<error>" + System.Security.SecurityElement.Escape(GetWhat) + " not found</error>");
             notfound.StatusCode = 404;
             notfound.StatusData = "Not Found";
             return notfound;
@@ -253,11 +253,6 @@ namespace IoT
         {
             string res = serviceid.Replace("service:1", "");
             return res.Substring(res.LastIndexOf(":") + 1);
-        }
-
-        private static string SecurityElementEscape(string text)
-        {
-            return System.Security.SecurityElement.Escape(text);
         }
     }
 }
