@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 
 namespace GenericSoapCaller
@@ -8,8 +9,21 @@ namespace GenericSoapCaller
     /// </summary>
     public class HttpHandler
     {
-        public HttpWebResponse httpResponse;
+        public Response httpResponse;
         private int m_timeout;
+
+        /// <summary>
+        /// The answer's body, read in full by Execute: the callers never close what they read, and
+        /// an open response would hold one of the two connections allowed per host.
+        /// </summary>
+        public class Response
+        {
+            private readonly byte[] m_body;
+
+            public Response(byte[] body) { m_body = body; }
+
+            public Stream GetResponseStream() { return new MemoryStream(m_body); }
+        }
 
         public void Init()
         {
@@ -27,7 +41,12 @@ namespace GenericSoapCaller
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = method;
                 request.Timeout = m_timeout;
-                httpResponse = (HttpWebResponse)request.GetResponse();
+                using (WebResponse response = request.GetResponse())
+                using (MemoryStream body = new MemoryStream())
+                {
+                    response.GetResponseStream().CopyTo(body);
+                    httpResponse = new Response(body.ToArray());
+                }
                 return true;
             }
             catch (Exception ex)

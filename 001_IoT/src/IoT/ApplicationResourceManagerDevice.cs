@@ -80,7 +80,7 @@ namespace IoT
             string m_select = "Resourceid, Metadata";
             string m_where = qgcfilters;
             
-            string m_from = "IoTResources";        
+            string m_from = "(SELECT Resourceid, Thingid, MetadataOGC AS Metadata, IoTEntities.* FROM IoTResources JOIN IoTEntities USING (Entityid) JOIN Things USING (Thingid))";        
             string m_query = "";
 
             // Replace all OGC-sign with SQL equivalence
@@ -151,7 +151,7 @@ namespace IoT
         { 
             bool ret = false;
             if (compoperator == "=") return (indexvalue == value);
-            else if (compoperator == "<>") return (indexvalue != value);
+            else if (compoperator == "<>" || compoperator == "!=") return (indexvalue != value);
             else
             {
                 if (compoperator == ">")

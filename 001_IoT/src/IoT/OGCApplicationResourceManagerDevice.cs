@@ -273,7 +273,7 @@ namespace IoT
             int temp2 = theQualifierString.IndexOf("=");
             theQualifierString = theQualifierString.Substring(temp2 + 1);
 
-            theQualifierString = theQualifierString.Trim();
+            theQualifierString = theQualifierString.Trim(' ', '&');
 
 
             return theQualifierString;
@@ -853,6 +853,7 @@ namespace IoT
                     {
                         // create a thread for the search
                         Thread workthread = new Thread(DataStreamMultiSearch);                        
+                        currentids.Add(new string[] { ConfigurationSettings.AppSettings["updatemetadataproperties"] });
                         workthread.Start(currentids);
 
                         // create
