@@ -1,6 +1,6 @@
 // Replacement stub for M2Mqtt's uPLibrary.Networking.M2Mqtt.MqttClient: a small synchronous
 // MQTT 3.1.1 client over TCP with only what the IoT code calls (constructor, Connect, Publish).
-// CONNECT uses a clean session and a 60 s keep-alive (a timer sends PINGREQ every 30 s);
+// CONNECT uses a clean session and keep-alive 0, so the broker never drops an idle connection;
 // PUBLISH supports QoS 0, 1 (PUBACK) and 2 (PUBREC/PUBREL/PUBCOMP), acks are read inline.
 // One lock serialises all traffic, so a client may be shared between threads.
 // Errors surface as exceptions; after a failure the client is disconnected.
@@ -9,21 +9,18 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 
 namespace uPLibrary.Networking.M2Mqtt
 {
     public class MqttClient
     {
         const int Port = 1883;
-        const int KeepAliveSeconds = 60;
         const int ReadTimeoutMs = 10000;
 
         readonly IPAddress address;
         readonly object sync = new object();
         TcpClient tcp;
         NetworkStream stream;
-        Timer pingTimer;
         ushort lastPacketId;
 
         public MqttClient(IPAddress brokerIpAddress)
@@ -49,7 +46,7 @@ namespace uPLibrary.Networking.M2Mqtt
                     WriteString(body, "MQTT");
                     body.WriteByte(4);                      // protocol level 3.1.1
                     body.WriteByte(0x02);                   // clean session
-                    WriteUShort(body, KeepAliveSeconds);
+                    WriteUShort(body, 0);                   // no keep-alive
                     WriteString(body, clientId);
                     Send(0x10, body.ToArray());
 
@@ -62,15 +59,11 @@ namespace uPLibrary.Networking.M2Mqtt
                     Close();
                     throw;
                 }
-                int period = KeepAliveSeconds * 1000 / 2;
-                pingTimer = new Timer(Ping, null, period, period);
             }
         }
 
         public ushort Publish(string topic, byte[] message, byte qosLevel, bool retain)
         {
-            if (qosLevel > 2)
-                throw new ArgumentOutOfRangeException("qosLevel");
             lock (sync)
             {
                 if (stream == null)
@@ -109,25 +102,6 @@ namespace uPLibrary.Networking.M2Mqtt
             }
         }
 
-        void Ping(object state)
-        {
-            // Runs on a timer thread: never let an exception escape, just drop the connection.
-            lock (sync)
-            {
-                if (stream == null)
-                    return;
-                try
-                {
-                    Send(0xC0, new byte[0]);
-                    Expect(0xD0, 0);
-                }
-                catch (Exception)
-                {
-                    Close();
-                }
-            }
-        }
-
         ushort NextPacketId()
         {
             lastPacketId = (ushort)(lastPacketId == ushort.MaxValue ? 1 : lastPacketId + 1);
@@ -136,11 +110,8 @@ namespace uPLibrary.Networking.M2Mqtt
 
         void Close()
         {
-            if (pingTimer != null)
-                pingTimer.Dispose();
             if (tcp != null)
                 tcp.Close();
-            pingTimer = null;
             tcp = null;
             stream = null;
         }

@@ -46,12 +46,12 @@ namespace OpenSource.UPnP
             get { lock (services) return services.ToArray(); }
         }
 
-        /// <summary>The service with this ServiceID (else with this service type), or null.</summary>
+        /// <summary>The service with this ServiceID, or null.</summary>
         public UPnPService GetService(string serviceId)
         {
             lock (services)
             {
-                return services.Find(s => s.ServiceID == serviceId) ?? services.Find(s => s.ServiceURN == serviceId);
+                return services.Find(s => s.ServiceID == serviceId);
             }
         }
 

@@ -58,7 +58,6 @@ namespace OpenSource.UPnP
         public string ValType { get { return UPnPTypes.Name(ValueType); } }
         public bool SendEvent { get; private set; }
         public object DefaultValue { get; set; }
-        public UPnPService OwnerService { get; internal set; }
 
         /// <summary>The last value set; before any set, DefaultValue (or the type's default).</summary>
         public object Value
@@ -229,7 +228,6 @@ namespace OpenSource.UPnP
                 variables.RemoveAll(x => x.Name == v.Name);
                 variables.Add(v);
             }
-            v.OwnerService = this;
         }
 
         public void RemoveStateVariable(UPnPStateVariable v)
@@ -553,16 +551,6 @@ namespace OpenSource.UPnP
         }
 
         /// <summary>Header value, or null if missing (case-insensitive name).</summary>
-        public string GetTag(string name)
-        {
-            lock (tags)
-            {
-                foreach (KeyValuePair<string, string> t in tags)
-                    if (string.Equals(t.Key, name, StringComparison.OrdinalIgnoreCase)) return t.Value;
-            }
-            return null;
-        }
-
         internal KeyValuePair<string, string>[] Tags
         {
             get { lock (tags) return tags.ToArray(); }

@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net.Sockets;
+using System.Diagnostics;
 using System.Text;
 using System.Xml;
 using Xunit;
@@ -40,38 +39,37 @@ namespace IoT.Tests
         [Fact]
         public void ActionsEditTheFileAndNotifyTheBroker()
         {
-            using (MqttWatch broker = new MqttWatch("iot/entity/#", "iot/association/#"))
-            {
-                Assert.Equal("1", Entity("AddIoTEntityAsChild", "ParentIoTEntityId", "Building1", "ChildIoTEntityId", "TestRoom", "IoTEntityFriendlyName", "Test room", "IoTEntityType", "room"));
-                Assert.Equal("0", Entity("AddIoTEntityAsChild", "ParentIoTEntityId", "NoSuchEntity", "ChildIoTEntityId", "Lost", "IoTEntityFriendlyName", "Lost", "IoTEntityType", "room"));
-                Assert.Equal("1", Entity("AddIoTPropertyAsChild", "IoTEntityId", "TestRoom", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Test light"));
-                Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "services"));
-                Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin2", "IoTResourceEndPoint", ""));
-                Assert.NotNull(InFile("/IoTEntity[@id='Building1']/IoTEntity[@id='TestRoom'][@friendlyName='Test room'][IoTEntityType='room']/IoTProperty[@id='TestLight']/IoTResource[@id='TestBin'][endpoint='services']"));
+            Process broker = ProgramFixture.Subscribe(5, 10, "iot/entity/#", "iot/association/#");
+            Assert.Equal("1", Entity("AddIoTEntityAsChild", "ParentIoTEntityId", "Building1", "ChildIoTEntityId", "TestRoom", "IoTEntityFriendlyName", "Test room", "IoTEntityType", "room"));
+            Assert.Equal("0", Entity("AddIoTEntityAsChild", "ParentIoTEntityId", "NoSuchEntity", "ChildIoTEntityId", "Lost", "IoTEntityFriendlyName", "Lost", "IoTEntityType", "room"));
+            Assert.Equal("1", Entity("AddIoTPropertyAsChild", "IoTEntityId", "TestRoom", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Test light"));
+            Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "services"));
+            Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin2", "IoTResourceEndPoint", ""));
+            Assert.NotNull(InFile("/IoTEntity[@id='Building1']/IoTEntity[@id='TestRoom'][@friendlyName='Test room'][IoTEntityType='room']/IoTProperty[@id='TestLight']/IoTResource[@id='TestBin'][endpoint='services']"));
 
-                Assert.Equal("1", Entity("UpdateIoTEntity", "IoTEntityId", "TestRoom", "IoTEntityFriendlyName", "Office", "IoTEntityType", "office"));
-                Assert.Equal("1", Entity("UpdateIoTProperty", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Lux"));
-                Assert.Equal("1", Entity("UpdateIoTResource", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "x"));
-                Assert.Equal("0", Entity("UpdateIoTResource", "IoTResourceId", "NoSuchResource", "IoTResourceEndPoint", "x"));
-                Assert.NotNull(InFile("//IoTEntity[@id='TestRoom'][@friendlyName='Office'][IoTEntityType='office']/IoTProperty[@friendlyName='Lux']/IoTResource[@id='TestBin'][endpoint='x']"));
-                Assert.Equal("<IoTEntity><IoTEntity><id>TestRoom</id><friendlyName>Office</friendlyName></IoTEntity><IoTProperty><id>TestLight</id><friendlyName>Lux</friendlyName></IoTProperty></IoTEntity>",
-                    ProgramFixture.Get("http://127.0.0.1:44441/iotentities/TestRoom"));
+            Assert.Equal("1", Entity("UpdateIoTEntity", "IoTEntityId", "TestRoom", "IoTEntityFriendlyName", "Office", "IoTEntityType", "office"));
+            Assert.Equal("1", Entity("UpdateIoTProperty", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Lux"));
+            Assert.Equal("1", Entity("UpdateIoTResource", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "x"));
+            Assert.Equal("0", Entity("UpdateIoTResource", "IoTResourceId", "NoSuchResource", "IoTResourceEndPoint", "x"));
+            Assert.NotNull(InFile("//IoTEntity[@id='TestRoom'][@friendlyName='Office'][IoTEntityType='office']/IoTProperty[@friendlyName='Lux']/IoTResource[@id='TestBin'][endpoint='x']"));
+            Assert.Equal("<IoTEntity><IoTEntity><id>TestRoom</id><friendlyName>Office</friendlyName></IoTEntity><IoTProperty><id>TestLight</id><friendlyName>Lux</friendlyName></IoTProperty></IoTEntity>",
+                ProgramFixture.Get("http://127.0.0.1:44441/iotentities/TestRoom"));
 
-                Assert.Equal("1", Entity("DeleteIoTResource", "IoTResourceId", "TestBin2"));
-                Assert.Null(InFile("//IoTResource[@id='TestBin2']"));
-                Assert.Equal("1", Entity("DeleteIoTProperty", "IoTPropertyId", "TestLight"));
-                Assert.Null(InFile("//IoTProperty[@id='TestLight']"));
-                Assert.Equal("1", Entity("DeleteIoTEntity", "IoTEntityId", "TestRoom"));
-                Assert.Equal("0", Entity("DeleteIoTEntity", "IoTEntityId", "TestRoom"));
-                Assert.Equal("<error>TestRoom not found</error>", ProgramFixture.Get("http://127.0.0.1:44441/iotentities/TestRoom"));
-                Assert.True(Guid.TryParse(Entity("CreateNewID"), out _));
+            Assert.Equal("1", Entity("DeleteIoTResource", "IoTResourceId", "TestBin2"));
+            Assert.Null(InFile("//IoTResource[@id='TestBin2']"));
+            Assert.Equal("1", Entity("DeleteIoTProperty", "IoTPropertyId", "TestLight"));
+            Assert.Null(InFile("//IoTProperty[@id='TestLight']"));
+            Assert.Equal("1", Entity("DeleteIoTEntity", "IoTEntityId", "TestRoom"));
+            Assert.Equal("0", Entity("DeleteIoTEntity", "IoTEntityId", "TestRoom"));
+            Assert.Equal("<error>TestRoom not found</error>", ProgramFixture.Get("http://127.0.0.1:44441/iotentities/TestRoom"));
+            Assert.True(Guid.TryParse(Entity("CreateNewID"), out _));
 
-                Assert.Equal("iot/entity/new {\"entity id\":\"TestRoom\",\"friendly name\":\"Test room\",\"type\":\"room\"}", broker.Next());
-                Assert.Equal("iot/association/new {\"description\":\"Test light\",\"entity id\":\"TestRoom\",\"resource id\":\"TestBin\"}", broker.Next());
-                Assert.Equal("iot/association/new {\"description\":\"Test light\",\"entity id\":\"TestRoom\",\"resource id\":\"TestBin2\"}", broker.Next());
-                Assert.Equal("iot/association/obsolete {\"entity id\":\"TestRoom\",\"resource id\":\"TestBin\"}", broker.Next());
-                Assert.Equal("iot/entity/removed {\"entity id\":\"TestRoom\"}", broker.Next());
-            }
+            Assert.Equal(new[] {
+                "iot/entity/new {\"entity id\":\"TestRoom\",\"friendly name\":\"Test room\",\"type\":\"room\"}",
+                "iot/association/new {\"description\":\"Test light\",\"entity id\":\"TestRoom\",\"resource id\":\"TestBin\"}",
+                "iot/association/new {\"description\":\"Test light\",\"entity id\":\"TestRoom\",\"resource id\":\"TestBin2\"}",
+                "iot/association/obsolete {\"entity id\":\"TestRoom\",\"resource id\":\"TestBin\"}",
+                "iot/entity/removed {\"entity id\":\"TestRoom\"}" }, ProgramFixture.Received(broker));
         }
 
         [Fact]
@@ -100,65 +98,4 @@ namespace IoT.Tests
         }
     }
 
-    /// <summary>
-    /// A minimal MQTT 3.1.1 subscriber (QoS 0) on the broker at 127.0.0.1:1883: it is subscribed
-    /// once constructed, and Next gives the next message as "topic payload".
-    /// </summary>
-    public class MqttWatch : IDisposable
-    {
-        private readonly TcpClient tcp = new TcpClient("127.0.0.1", 1883);
-        private readonly NetworkStream stream;
-
-        public MqttWatch(params string[] topics)
-        {
-            tcp.ReceiveTimeout = 10000;
-            stream = tcp.GetStream();
-            List<byte> connect = new List<byte>();
-            Text(connect, "MQTT");
-            connect.AddRange(new byte[] { 4, 2, 0, 60 });
-            Text(connect, "entitycataloguetests");
-            Send(0x10, connect);
-            Read(out int type);
-            List<byte> subscribe = new List<byte> { 0, 1 };
-            foreach (string topic in topics) { Text(subscribe, topic); subscribe.Add(0); }
-            Send(0x82, subscribe);
-            Read(out type);
-        }
-
-        public string Next()
-        {
-            int type;
-            byte[] body;
-            do body = Read(out type); while (type >> 4 != 3);
-            int length = body[0] << 8 | body[1];
-            return Encoding.UTF8.GetString(body, 2, length) + " " + Encoding.UTF8.GetString(body, 2 + length, body.Length - 2 - length);
-        }
-
-        public void Dispose() { tcp.Close(); }
-
-        private static void Text(List<byte> to, string text)
-        {
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
-            to.Add((byte)(bytes.Length >> 8));
-            to.Add((byte)bytes.Length);
-            to.AddRange(bytes);
-        }
-
-        private void Send(int type, List<byte> body)
-        {
-            body.InsertRange(0, new byte[] { (byte)type, (byte)body.Count });
-            stream.Write(body.ToArray(), 0, body.Count);
-        }
-
-        private byte[] Read(out int type)
-        {
-            type = stream.ReadByte();
-            int length = 0, shift = 0, b;
-            do { b = stream.ReadByte(); if (b < 0) throw new IOException("broker closed"); length |= (b & 127) << shift; shift += 7; } while ((b & 128) != 0);
-            byte[] body = new byte[length];
-            for (int n = 0, r; n < length; n += r)
-                if ((r = stream.Read(body, n, length - n)) <= 0) throw new IOException("broker closed");
-            return body;
-        }
-    }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml;
@@ -46,6 +48,24 @@ namespace IoT.Tests
             ResourceManager.Stop();
             ServiceManager.Stop();
             NetworkManager.Stop();
+        }
+
+        /// <summary>Starts mosquitto_sub on the topics for count messages or seconds, and returns once it is
+        /// subscribed (its debug lines, line-buffered by stdbuf, tell).</summary>
+        public static Process Subscribe(int count, int seconds, params string[] topics)
+        {
+            Process sub = Process.Start(new ProcessStartInfo("stdbuf", "-oL mosquitto_sub -h 127.0.0.1 -t " + string.Join(" -t ", topics) + " -v -d -C " + count + " -W " + seconds) { UseShellExecute = false, RedirectStandardOutput = true });
+            string line;
+            while ((line = sub.StandardOutput.ReadLine()) != null && !line.Contains("SUBACK")) { }
+            return sub;
+        }
+
+        /// <summary>The messages received, as "topic payload".</summary>
+        public static string[] Received(Process sub)
+        {
+            string[] lines = sub.StandardOutput.ReadToEnd().Split('\n');
+            sub.WaitForExit();
+            return lines.Where(l => l.StartsWith("iot/")).ToArray();
         }
 
         public static string Get(string url)

@@ -45,23 +45,6 @@ namespace IoT.Tests
             foreach (string description in Descriptions) Assert.Single(Lookup(description));
         }
 
-        /// <summary>Starts mosquitto_sub on the resource topics and returns once it is subscribed (its debug
-        /// lines, line-buffered by stdbuf, tell).</summary>
-        static Process Subscribe(int count, int seconds)
-        {
-            Process sub = Process.Start(new ProcessStartInfo("stdbuf", "-oL mosquitto_sub -h 127.0.0.1 -t iot/resource/# -v -d -C " + count + " -W " + seconds) { UseShellExecute = false, RedirectStandardOutput = true });
-            string line;
-            while ((line = sub.StandardOutput.ReadLine()) != null && !line.Contains("SUBACK")) { }
-            return sub;
-        }
-
-        static string[] Received(Process sub)
-        {
-            string[] lines = sub.StandardOutput.ReadToEnd().Split('\n');
-            sub.WaitForExit();
-            return lines.Where(l => l.StartsWith("iot/")).ToArray();
-        }
-
         static void RegisterAndDeregisterBin2()
         {
             string scpd = Path.GetFullPath(Path.Combine("resources", "bin2.xml"));
@@ -72,18 +55,18 @@ namespace IoT.Tests
         [Fact]
         public void RegisterAndDeregisterPublishTheirNotifications()
         {
-            Process sub = Subscribe(2, 10);
+            Process sub = ProgramFixture.Subscribe(2, 10, "iot/resource/#");
             RegisterAndDeregisterBin2();
             Assert.Equal(new[] {
                 "iot/resource/new {\"friendly name\":\"WasteBin bin2\",\"resource id\":\"http:\\/\\/127.0.0.1\\/bin2\",\"type\":[\"wastebin\"]}",
-                "iot/resource/removed {\"resource id\":\"http:\\/\\/127.0.0.1\\/bin2\"}" }, Received(sub));
+                "iot/resource/removed {\"resource id\":\"http:\\/\\/127.0.0.1\\/bin2\"}" }, ProgramFixture.Received(sub));
         }
 
         [Fact]
         public void NothingIsPublishedWhileSendMQTTEventsIsOff()
         {
             // The setting is read at each send; the fixture's connected clients stay.
-            Process sub = Subscribe(1, 2);
+            Process sub = ProgramFixture.Subscribe(1, 2, "iot/resource/#");
             ProgramFixture.Settings["SendMQTTEvents"] = false;
             try
             {
@@ -93,7 +76,7 @@ namespace IoT.Tests
             {
                 ProgramFixture.Settings["SendMQTTEvents"] = true;
             }
-            Assert.Empty(Received(sub));
+            Assert.Empty(ProgramFixture.Received(sub));
         }
     }
 }
