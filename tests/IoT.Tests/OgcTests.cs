@@ -100,6 +100,25 @@ namespace IoT.Tests
         }
 
         [Fact]
+        public void GetThingsListsTheReadableHitsBesideTheErrors()
+        {
+            Assert.Contains("</numberofhits><IoTError>", OgcSoap("GetThings", "postalcode,=,20131,string,//IoT:filllevel[,//IoT:IoTresourceid"));
+
+            var endpoints = program.ResourceManager.m_manualendpoints;
+            string[] bin1 = endpoints["bin1"];
+            endpoints["bin1"] = new[] { Path.Combine(Path.GetTempPath(), "removed-bin1.xml"), bin1[1] };
+            try
+            {
+                var doc = new System.Xml.XmlDocument();
+                doc.LoadXml(OgcSoap("GetThings", "postalcode,=,20131,string,//IoT:IoTresourceid,//IoT:IoTresourceid"));
+                Assert.Equal("1", doc.SelectSingleNode("/IoTResources/numberofhits").InnerText);
+                Assert.Equal("bin2", doc.SelectSingleNode("/IoTResources/thing").InnerText);
+                Assert.Contains("removed-bin1.xml", doc.SelectSingleNode("/IoTResources/IoTError/IoTResource").InnerText);
+            }
+            finally { endpoints["bin1"] = bin1; }
+        }
+
+        [Fact]
         public void CompareValueReadsDatesAndDecimalCommaNumbers()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
@@ -120,6 +139,7 @@ namespace IoT.Tests
         {
             string streams = OgcSoap("GetDataStreams", "$filter=postalcode eq '20131'");
             Assert.Equal("bin1,bin2", Ids(streams));
+            Assert.Equal(2, Newtonsoft.Json.Linq.JArray.Parse("[" + streams + "]").Count);
             Assert.Contains("\"ResultValue\":\"64.5\"", streams);
             Assert.Equal("", OgcSoap("GetCapabilities", null));
             foreach (string action in new[] { "GetFeatureOfInterest", "GetObservableProperty", "GetObservation", "GetSensors" })
@@ -155,6 +175,10 @@ namespace IoT.Tests
                 Assert.Equal("bin3", Assert.Single(found)[0]);
                 Assert.Contains("\"id\":\"thing_bin3\"", found[0][1]);
                 Assert.Empty(rm.GetIoTResourceIdFromQuery("Postalcode ne '20145'"));
+
+                // Operators are translated, values such as 'VetroLattine' ("ne") are not.
+                rm.AddManualResourceToDB("bin4", "fillingLevel", "WasteBin_VetroLattine_bin4", "45.4800 9.1600", "20145", "Corso Sempione 42", "thing_bin3", "Waste bin bin4", "", "", "");
+                Assert.Equal("bin4", Assert.Single(rm.GetIoTResourceIdFromQuery("Subtype eq 'VetroLattine'"))[0]);
             }
             finally { rm.m_ogcstoragemanager = fixturestore; }
         }

@@ -84,13 +84,13 @@ namespace IoT
             string m_query = "";
 
             // Replace all OGC-sign with SQL equivalence
-            m_where = m_where.Replace("eq", "=");
-            m_where = m_where.Replace("gt", ">");
-            m_where = m_where.Replace("ge", ">=");
-            m_where = m_where.Replace("lt", "<");
-            m_where = m_where.Replace("le", "<=");
-            m_where = m_where.Replace("gt", ">");
-            m_where = m_where.Replace("ne", "<>");
+            m_where = m_where.Replace(" eq ", " = ");
+            m_where = m_where.Replace(" gt ", " > ");
+            m_where = m_where.Replace(" ge ", " >= ");
+            m_where = m_where.Replace(" lt ", " < ");
+            m_where = m_where.Replace(" le ", " <= ");
+            m_where = m_where.Replace(" gt ", " > ");
+            m_where = m_where.Replace(" ne ", " <> ");
             m_where = DoLIKEMap(m_where);
 
             // Create query
@@ -909,9 +909,9 @@ namespace IoT
                     }
                     catch (Exception ex)
                     {
-                        result.Clear();
-                        result.Append("<IoTError><IoTResource>" + scpdendpoint + "</IoTResource><resourceendpoint>" + restendpoint + "</resourceendpoint><message>" + ex.Message + "</message></IoTError>");
-                        ReportError(result.ToString());
+                        string error = "<IoTError><IoTResource>" + scpdendpoint + "</IoTResource><resourceendpoint>" + restendpoint + "</resourceendpoint><message>" + ex.Message + "</message></IoTError>";
+                        result.Append(error);
+                        ReportError(error);
                     }
                 }
             }

@@ -603,7 +603,7 @@ namespace IoT
                                 if (retstring == "")
                                     retstring = updated;
                                 else
-                                    retstring += updated;
+                                    retstring += "," + updated;
                             }
 
                         }
