@@ -43,6 +43,48 @@ namespace IoT.Tests
             return store.RetrieveTable("select * from VariableChanged where Name='" + property + "'").SelectNodes("//row").Count;
         }
 
+        // One store holding lamp7 (onoff, bool) and hygro2 (humidity in %RH, 42 then 57).
+        static StorageManagerSqliteImplementation TwoDeviceStore()
+        {
+            var store = new StorageManagerSqliteImplementation(NewId());
+            var lamp = Reading("lamp7", "onoff", "1", DateTime.Now.AddMinutes(-3));
+            lamp.Properties[0].DataType = "bool";
+            store.Store(lamp);
+            for (int v = 42; v < 60; v += 15)
+            {
+                var hygro = Reading("hygro2", "humidity", v.ToString(), DateTime.Now.AddMinutes(v - 60));
+                hygro.Properties[0].UnitOfMeasure = new UnitOfMeasure { TypeId = "%RH" };
+                store.Store(hygro);
+            }
+            return store;
+        }
+
+        [Fact]
+        public void ListedEntitiesCarryTheirOwnProperties()
+        {
+            var entities = TwoDeviceStore().Query(new DeviceQuery());
+            Assert.Equal("bool", entities.Single(e => e.Pid == "lamp7").Properties.Single(p => p.Id == "onoff").DataType);
+            Assert.Equal("%RH", entities.Single(e => e.Pid == "hygro2").Properties.Single(p => p.Id == "humidity").UnitOfMeasure.TypeId);
+        }
+
+        [Fact]
+        public void QueryOfOneDeviceAnswersForThatDeviceOnly()
+        {
+            var store = TwoDeviceStore();
+            Assert.Equal(57, store.ScalarQuery(new DeviceQuery { DeviceId = "hygro2" }, ScalarResult.Max));
+            Assert.DoesNotContain(store.Query(new DeviceQuery { DeviceId = "hygro2" }), e => e.Pid == "lamp7");
+        }
+
+        [Fact]
+        public void NewStoreTakesAPropertyAndAnswersItsConfiguration()
+        {
+            Assert.Null(new StorageManagerSqliteImplementation(NewId()).GetPropertyConfiguration("voltage"));
+            var store = new StorageManagerSqliteImplementation(NewId());
+            store.StoreProperty(new IotProperty { Id = "voltage", DataType = "double" });
+            Assert.Equal("double", store.StoreProperty(new IotProperty { Id = "voltage" }).DataType);
+            Assert.Empty(store.GetPropertyConfiguration("voltage").StorageWindows);
+        }
+
         [Fact]
         public void EventIsFoundByDeviceAndState()
         {

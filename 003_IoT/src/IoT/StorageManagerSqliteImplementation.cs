@@ -698,7 +698,7 @@ namespace IoT
         {
             // Turns the millisecond window into ticks at 10,000 ticks per millisecond. For
             // example, 60,000 ms becomes 600,000,000 ticks, which is one minute before now.
-            var olderThan = DateTime.UtcNow.Subtract(new TimeSpan(timespanInMilliSeconds * TimeSpan.TicksPerMillisecond));
+            var olderThan = DateTime.Now.Subtract(new TimeSpan(timespanInMilliSeconds * TimeSpan.TicksPerMillisecond));
             CreateVariableChangeTableIfNotExists();
             DbProviderFactory fact = DbProviderFactories.GetFactory(SelectDBDriver());
             using (DbConnection conn = fact.CreateConnection())
@@ -1193,9 +1193,8 @@ namespace IoT
 
             foreach (IotEntity ent in result)
             {
-                // This replaces the properties loaded per row with the properties of this
-                // instance's deviceId, for every entity in the list.
-                ent.Properties = ListIotPropertiesForDevice(deviceId);
+                // Each entity, the bare one too, gets the properties of its own device.
+                ent.Properties = ListIotPropertiesForDevice(ent.Pid);
             }
 
             return result;
@@ -1203,7 +1202,7 @@ namespace IoT
 
         private List<IotEntity> GetSpecificDevice(DeviceQuery observationQuery)
         {
-            List<IotEntity> result = ListIotEntities();
+            List<IotEntity> result = ListIotEntities().Where(e => e.Pid.Equals(observationQuery.DeviceId)).ToList();
 
             DbProviderFactory fact = DbProviderFactories.GetFactory(SelectDBDriver());
             // A given PropertyId limits the search to that one property, and no lookup is needed.
@@ -1969,6 +1968,8 @@ namespace IoT
 
         public IotProperty StoreProperty(IotProperty property)
         {
+            CreatePropertyTableIfNotExists();
+            CreateVariableChangeTableIfNotExists();
             IotProperty result = SaveProperty(property, new IotEntity().SetId(deviceId));
             return result;
         }
@@ -1981,6 +1982,7 @@ namespace IoT
         public IotPropertyConfiguration GetPropertyConfiguration(string propertyId)
         {
             IotPropertyConfiguration result = null;
+            CreatePropertyTableIfNotExists();
             DbProviderFactory fact = DbProviderFactories.GetFactory(SelectDBDriver());
             using (DbConnection conn = fact.CreateConnection())
             {
