@@ -45,13 +45,13 @@ namespace IoT.Tests
             Assert.Equal("1", Entity("AddIoTPropertyAsChild", "IoTEntityId", "TestRoom", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Test light"));
             Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "services"));
             Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestLight", "IoTResourceId", "TestBin2", "IoTResourceEndPoint", ""));
-            Assert.NotNull(InFile("/IoTEntity[@id='Building1']/IoTEntity[@id='TestRoom'][@friendlyName='Test room'][IoTEntityType='room']/IoTProperty[@id='TestLight']/IoTResource[@id='TestBin'][endpoint='services']"));
+            Assert.NotNull(InFile("/IoTEntity[@id='Building1']/IoTEntity[@id='TestRoom'][@friendlyName='Test room'][IoTEntityType='room']/IoTProperty[@id='TestLight']/IoTValue/value/IoTResource[@id='TestBin'][endpoint='services']"));
 
             Assert.Equal("1", Entity("UpdateIoTEntity", "IoTEntityId", "TestRoom", "IoTEntityFriendlyName", "Office", "IoTEntityType", "office"));
             Assert.Equal("1", Entity("UpdateIoTProperty", "IoTPropertyId", "TestLight", "IoTPropertyFriendlyName", "Lux"));
             Assert.Equal("1", Entity("UpdateIoTResource", "IoTResourceId", "TestBin", "IoTResourceEndPoint", "x"));
             Assert.Equal("0", Entity("UpdateIoTResource", "IoTResourceId", "NoSuchResource", "IoTResourceEndPoint", "x"));
-            Assert.NotNull(InFile("//IoTEntity[@id='TestRoom'][@friendlyName='Office'][IoTEntityType='office']/IoTProperty[@friendlyName='Lux']/IoTResource[@id='TestBin'][endpoint='x']"));
+            Assert.NotNull(InFile("//IoTEntity[@id='TestRoom'][@friendlyName='Office'][IoTEntityType='office']/IoTProperty[@friendlyName='Lux']/IoTValue/value/IoTResource[@id='TestBin'][endpoint='x']"));
             Assert.Equal("<IoTEntity><IoTEntity><id>TestRoom</id><friendlyName>Office</friendlyName></IoTEntity><IoTProperty><id>TestLight</id><friendlyName>Lux</friendlyName></IoTProperty></IoTEntity>",
                 ProgramFixture.Get("http://127.0.0.1:44441/iotentities/TestRoom"));
 
@@ -70,6 +70,16 @@ namespace IoT.Tests
                 "iot/association/new {\"description\":\"Test light\",\"entity id\":\"TestRoom\",\"resource id\":\"TestBin2\"}",
                 "iot/association/obsolete {\"entity id\":\"TestRoom\",\"resource id\":\"TestBin\"}",
                 "iot/entity/removed {\"entity id\":\"TestRoom\"}" }, ProgramFixture.Received(broker));
+        }
+
+        [Fact]
+        public void PropertyGivenAResourceIsReadFromThatResource()
+        {
+            Assert.Equal("1", Entity("AddIoTPropertyAsChild", "IoTEntityId", "Building1", "IoTPropertyId", "TestServices", "IoTPropertyFriendlyName", "Services"));
+            Assert.Equal("1", Entity("AddIoTResourceAsChild", "IoTPropertyId", "TestServices", "IoTResourceId", "ApplicationServiceManager", "IoTResourceEndPoint", "services/applicationservicemanager"));
+            string value = ProgramFixture.Get("http://127.0.0.1:44441/iotentities/Building1/iotproperties/TestServices");
+            Assert.Contains("<IoTValue><value>", value);
+            Assert.Contains("<name>GetServicesXPath</name>", value);
         }
 
         [Fact]

@@ -163,6 +163,15 @@ namespace IoT.Tests
         }
 
         [Fact]
+        public void InvalidXPathLeavesTheCatalogueAsItWas()
+        {
+            Assert.Equal("<IoTServices></IoTServices>", ProgramFixture.Soap("http://127.0.0.1:44442/upnp/applicationservicemanagerservice/control", "urn:schemas-upnp-org:service:applicationservicemanagerservice::1", "GetServicesXPath", "<xpath>//IoT:Type[</xpath>"));
+            program.ResourceCatalogue.CheckErrorDevices();
+            Assert.Contains("http://127.0.0.1:44442/", ProgramFixture.Catalogue("GetIoTResourcesEndpoints"));
+            Assert.Equal("<errorIoTResources></errorIoTResources>", ProgramFixture.Catalogue("GetErrorIoTResources"));
+        }
+
+        [Fact]
         public void UnreachableDeviceBecomesAnErrorResourceUntilRemoved()
         {
             UPnPDevice device = new UPnPDevice { FriendlyName = "Vanishing", DeviceURN = "urn:schemas-upnp-org:IoTdevice:test:1" };

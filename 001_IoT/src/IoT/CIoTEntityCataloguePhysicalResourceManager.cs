@@ -239,8 +239,11 @@ namespace IoT
                         //add element endpoint to value node
                         ioTResource.AppendChild(ioTEndPoint);
                         
-                        //add node resource to property  node
-                        propertynode.AppendChild(ioTResource);
+                        //add node resource to the value node of the property, where the property's value is read from
+                        XmlNode valuenode = propertynode.SelectSingleNode("IoTValue/value");
+                        if (valuenode == null)
+                            valuenode = (propertynode.SelectSingleNode("IoTValue") ?? propertynode.AppendChild(doc.CreateElement("IoTValue"))).AppendChild(doc.CreateElement("value"));
+                        valuenode.AppendChild(ioTResource);
 
                         // Save the result
                         doc.Save(Properties.Settings.Default.entitymappingfile);
@@ -349,7 +352,7 @@ namespace IoT
                         if (EntityIdattribute != null)
                             IoTEntityId = EntityIdattribute.Value;
 
-                         XmlNode ResourceNode = propertynode.SelectSingleNode("./IoTResource");
+                         XmlNode ResourceNode = propertynode.SelectSingleNode("IoTValue/value/IoTResource");
                          if (ResourceNode != null)
                          {
                              XmlAttribute ResourceIdattribute = ResourceNode.Attributes["id"];

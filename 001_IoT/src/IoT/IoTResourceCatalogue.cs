@@ -194,14 +194,16 @@ namespace IoT
             List<UPnPDevice> result = new List<UPnPDevice>();
             foreach (UPnPDevice device in GetIoTResources())
             {
+                XmlDocument doc = null;
                 try
                 {
-                    XmlDocument doc = GetDescription(device);
+                    doc = GetDescription(device);
                     if (doc.SelectSingleNode(xpath, IoTResource.GetIoTNameSpaceManager(doc)) != null) result.Add(device);
                 }
                 catch (Exception e)
                 {
-                    lock (m_lock) m_failing[device.LocationURL] = e.Message;
+                    // Only a device whose description can't be read is failing; an invalid XPath matches none.
+                    if (doc == null) lock (m_lock) m_failing[device.LocationURL] = e.Message;
                 }
             }
             return result.ToArray();
