@@ -1175,7 +1175,6 @@ namespace IoT
                             Name = entityname,
                             TypeOf = s.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         };
-                        d.Properties = ListIotPropertiesForDevice(deviceId);
                         result.Add(d);
                     }
                 }
