@@ -79,7 +79,10 @@ namespace IoT.Tests
 
             var entity = new IotEntity().SetId("thermometer").AddProperty("temp");
             entity.Properties[0].Observations = new List<IotStateObservation> { Obs("20", t), Obs("21", t.AddMinutes(1)) };
-            store.Store(entity);
+            // A call on another thread than the one that made the proxy carries the header too.
+            var other = new Thread(() => store.Store(entity));
+            other.Start();
+            other.Join();
             Assert.Equal(new[] { "20", "21" }, Values(store, "thermometer", "temp"));
 
             // Property observations and deletions go to the stand-in's shared store id.
@@ -91,6 +94,8 @@ namespace IoT.Tests
             Assert.Equal(new[] { "1", "3" }, Values(store, "GlobalStorageManager", "level"));
 
             Assert.True(WaitFor(l => l.StartsWith("Store header eib30gateway: 2001.2001.2001.2001")), string.Join("\n", output));
+            ((IDisposable)store).Dispose();
+            Assert.ThrowsAny<Exception>(() => store.Query(new DeviceQuery()));
         }
     }
 }

@@ -6,6 +6,8 @@ using Xunit;
 
 namespace IoT.Tests
 {
+    public class TestStore : StorageManagerSqliteImplementation { }
+
     public class StorageTests
     {
         static StorageTests() { Directory.CreateDirectory("testdb"); }
@@ -36,6 +38,7 @@ namespace IoT.Tests
             var all = new DeviceQuery { DeviceId = id, PropertyId = "temp" };
             Assert.Equal(2, store.ScalarQuery(all, ScalarResult.Count));
             Assert.Equal(25, store.ScalarQuery(all, ScalarResult.Average));
+            new System.Runtime.Serialization.DataContractSerializer(typeof(ScalarResult)).WriteObject(Stream.Null, ScalarResult.Max);
         }
 
         static int Rows(StorageManagerSqliteImplementation store, string property)
@@ -160,6 +163,16 @@ namespace IoT.Tests
             ((ITimeSeries)store).StoreObservations(Reading(id, "temp", "7", DateTime.Now));
             Assert.Equal(1, DeviceStorageManager.GetDeviceStorageManager(id).ScalarQuery(new DeviceQuery { DeviceId = id, PropertyId = "temp" }, ScalarResult.Count));
             Assert.Throws<ApplicationException>(() => StorageManagerFactory.GetDeviceStorageManager("IoT", "NoSuchStore", id));
+            Assert.IsType<TestStore>(StorageManagerFactory.GetDeviceStorageManager("IoT.Tests", "TestStore", id));
+        }
+
+        [Fact]
+        public void DeviceWithoutPropertiesIsListedOnce()
+        {
+            string id = NewId();
+            var store = new StorageManagerSqliteImplementation(id);
+            store.Store(new IotEntity().SetId(id));
+            Assert.Single(store.Query(new DeviceQuery { DeviceId = id }));
         }
     }
 }

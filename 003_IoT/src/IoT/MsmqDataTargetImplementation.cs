@@ -32,7 +32,7 @@ namespace IoT
             }
             catch (Exception ex)
             {
-                Console.WriteLine("Open or create of job queue failed.", ex);
+                Console.WriteLine("Open or create of job queue failed: " + ex.Message);
             }
         }
         public void StoreObservations(IotEntity state)

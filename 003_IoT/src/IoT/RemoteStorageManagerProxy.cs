@@ -11,10 +11,11 @@ namespace IoT
     /// SOAP client for the remote storage contract over basic HTTP, which also sends property
     /// observations to the same endpoint as a data target.
     /// </summary>
-    public class RemoteStorageManagerProxy : IRemoteStorageManager, IDataTarget
+    public class RemoteStorageManagerProxy : IRemoteStorageManager, IDataTarget, IDisposable
 		{
         private string endpoint;
         IRemoteStorageManager channel;
+        HttpRequestMessageProperty reqHeaderProperties = new HttpRequestMessageProperty();
 
         public string Endpoint {
             get { return endpoint; }
@@ -34,10 +35,6 @@ namespace IoT
                 var binding2 = new WSHttpBinding(SecurityMode.Transport);
                 }
             this.channel = ChannelFactory< IRemoteStorageManager >.CreateChannel( binding, new EndpointAddress( endpoint ) );
-            // The scope makes this channel's context current, so the header property set below
-            // applies to the outgoing calls on this thread.
-            OperationContextScope scope = new OperationContextScope((IContextChannel)this.channel);
-            var reqHeaderProperties = new HttpRequestMessageProperty();
             try {
 
                if ( !string.IsNullOrEmpty( StorageManager.Properties.Settings.Default.HttpHeaders ) ) 
@@ -60,10 +57,22 @@ namespace IoT
                 } catch ( Exception httpException ) {
                 Console.WriteLine( "Remote Storagre Manger HTTP Header: " + httpException.ToRecursiveErrorString( ) );
                 }
-            // This is set even when parsing failed, and then it carries only the headers added so
-            // far.
-            OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = reqHeaderProperties;
 	        }
+
+        // Each call opens its own scope on this channel, so the header property set here goes
+        // with the call on whatever thread it runs. It is set even when parsing failed, and then
+        // it carries only the headers added so far.
+        OperationContextScope HeaderScope()
+            {
+            OperationContextScope scope = new OperationContextScope((IContextChannel)this.channel);
+            OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = reqHeaderProperties;
+            return scope;
+            }
+
+        public void Dispose()
+            {
+            ((IClientChannel)this.channel).Abort();
+            }
 
 
         #region IRemoteStorageManager Members
@@ -72,13 +81,15 @@ namespace IoT
         public List<IotEntity> Query(DeviceQuery query)
             {
             BasicHttpBinding binding = new BasicHttpBinding();
-            return this.channel.Query(query);
+            using (HeaderScope())
+                return this.channel.Query(query);
             }
 
         public void Store(IotEntity state)
             {
             BasicHttpBinding binding = new BasicHttpBinding();
-            this.channel.Store(state);
+            using (HeaderScope())
+                this.channel.Store(state);
             }
 
         public void StoreEvent(IotEventItem eventItem)
@@ -100,24 +111,33 @@ namespace IoT
 
         public void DeleteObservations(IoTStateObservationsQuery query)
             {
-            this.channel.DeleteObservations(query);
+            using (HeaderScope())
+                this.channel.DeleteObservations(query);
             }
 
         public void StoreObservations(IotEntity state)
             {
             // Observations are forwarded as an ordinary Store of the entity.
-            this.channel.Store(state);
+            using (HeaderScope())
+                this.channel.Store(state);
             }
 
         public void StorePropertyObservations(string propertyId, IotStateObservation[] observations)
             {
-            BasicHttpBinding binding = new BasicHttpBinding();
+            BasicHttpBinding binding = this.endpoint.ToLower().Contains("https:") ? new BasicHttpBinding(BasicHttpSecurityMode.Transport) : new BasicHttpBinding();
             binding.Name = "BasicHttpBinding_IRemoteStorageManager";
 
-            // A new IDataTarget channel is built for each call on a plain basic HTTP binding,
-            // whatever the endpoint scheme.
+            // A new IDataTarget channel is built for each call on a basic HTTP binding, with
+            // transport security for https as in the constructor, and released after the call.
             IDataTarget channel = ChannelFactory<IDataTarget>.CreateChannel(binding, new EndpointAddress(this.endpoint));
-            channel.StorePropertyObservations(propertyId, observations);
+            try
+                {
+                channel.StorePropertyObservations(propertyId, observations);
+                }
+            finally
+                {
+                ((IClientChannel)channel).Abort();
+                }
             }
 
 

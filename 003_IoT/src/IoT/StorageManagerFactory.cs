@@ -54,11 +54,12 @@ namespace IoT
 
         public static ILocalStorageManager GetDeviceStorageManager( string assemblyName, string className, string deviceId )
             {
+            ILocalStorageManager storageManager;
             try
                 {
                 // Any failure in loading or configuring the named manager throws, and on success
-                // the result is a SQLite store for deviceId.
-                ILocalStorageManager storageManager = GetLocalStorageManager( assemblyName, className );
+                // the result is that manager, set to deviceId.
+                storageManager = GetLocalStorageManager( assemblyName, className );
                 storageManager.SetStorageId( deviceId );
                 }
             catch( Exception ex )
@@ -67,7 +68,7 @@ namespace IoT
                 throw new ApplicationException( "GetDeviceStorageManager" + assemblyName + "," + className + "," + deviceId + " failed. Using StorageManagerSqliteImplementation.", ex );
                 }
 
-            return new StorageManagerSqliteImplementation( deviceId );
+            return storageManager;
             }
 
         public static IRemoteStorageManager GetRemoteStorageManager( string endpoint )

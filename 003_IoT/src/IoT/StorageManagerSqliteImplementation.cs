@@ -510,11 +510,12 @@ namespace IoT
                 xml = xml.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "");
                 xml += "</devicetable>";
                 // Values are inserted as raw text, not escaped. On any error the returned document
-                // is empty.
+                // is empty and the error is printed.
                 doc.LoadXml(xml);
             }
             catch (System.Exception ex)
             {
+                Console.WriteLine("RetrieveTable failed:" + ex.Message);
             }
             return doc;
         }
@@ -559,6 +560,7 @@ namespace IoT
             }
             catch (System.Exception ex)
             {
+                Console.WriteLine("RetrieveTable failed:" + ex.Message);
             }
             return doc;
         }
@@ -1023,6 +1025,7 @@ namespace IoT
             }
             catch (System.Exception ex)
             {
+                Console.WriteLine("RetrieveEventLog failed:" + ex.Message);
             }
             return doc;
         }
@@ -1217,6 +1220,7 @@ namespace IoT
             // empty property list.
             if (propertyList == null || propertyList.Count == 0)
             {
+                result.Clear();
                 using (DbConnection conn = fact.CreateConnection())
                 {
                     conn.ConnectionString = "Data Source=" + m_storageid + ".db3;version=3;Synchronous=Full;Pooling=True;Max Pool Size=100;Enlist=N;";
