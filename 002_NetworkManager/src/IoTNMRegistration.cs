@@ -82,6 +82,8 @@ namespace NetworkManager
         /// <returns>Registration successfull or not.</returns>
         public bool UnregisterService()
         {
+            // The monitor is stopped first, or its next round would register the service again.
+            StopMonitoring();
             try
             {
                 NetworkManager20WebReference.NetworkManager nmService = new NetworkManager20WebReference.NetworkManager();
@@ -137,14 +139,14 @@ namespace NetworkManager
         public bool RegistererServiceAndStartMonitoring()
         {
 
-            RegisterServiceOnce();
+            bool registered = RegisterServiceOnce();
 
             // create a thread that monitors the NM and registers the service if not present at the NM
             ThreadStart ts = new ThreadStart(this.RunMonitor);
             monitorThread = new Thread(ts);
             monitorThread.Start();
 
-            return false;
+            return registered;
         }
 
 

@@ -72,6 +72,7 @@ namespace NetworkManager
                     NetworkManager20ServiceReference.NetworkManagerPortTypeClient nm_2_0 = new NetworkManagerPortTypeClient();
                     NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                     NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription(description);
+                    nm_2_0.Close();
                     localAddress = GetNetworkManagerLocalEndpointForHid(result != null && result.Count() > 0 ? result[0].virtualAddressAsString : string.Empty);
                 }
                 else
@@ -100,6 +101,7 @@ namespace NetworkManager
                     NetworkManager20ServiceReference.NetworkManagerPortTypeClient nm_2_0 = new NetworkManagerPortTypeClient();
                     NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                     NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription(description);
+                    nm_2_0.Close();
                     localAddress = GetNetworkManagerLocalEndpointForHid(result != null && result.Count() > 0 ? result[0].virtualAddressAsString : string.Empty);
                 }
                 else
@@ -151,6 +153,7 @@ namespace NetworkManager
                         Console.WriteLine("Deregister VirtualAddress at Network Manager failed: {0}", e.Message);
                     }
                 }
+                nm_2_0.Close();
             }
         }
 
@@ -181,6 +184,7 @@ namespace NetworkManager
                         try
                         {
                             nm_2_0.removeService(this.Registration.virtualAddress);
+                            nm_2_0.Close();
                             // The flag is cleared only after removal succeeds, so a failed removal
                             // can be retried.
                             this.IsRegisteredAtNetworkManager = false;
@@ -228,6 +232,7 @@ namespace NetworkManager
                     parts[1] = part1;
 
                     this.Registration = nm_2_0.registerService(parts, address, "eu.linksmart.network.backbone.impl.soap.BackboneSOAPImpl");
+                    nm_2_0.Close();
                     Console.WriteLine("Registered at NM2.0: {0}", this.Registration.virtualAddressAsString);
                     this.IsRegisteredAtNetworkManager = true;
                     return this.Registration.virtualAddressAsString;
@@ -262,6 +267,7 @@ namespace NetworkManager
 
                         NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                         NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription("MY_PID_HERE");
+                        nm_2_0.Close();
 
                         if (result.Count() < 1)
                         {

@@ -55,7 +55,7 @@ namespace IoT.Tests
             RestartNetworkManager();
             Assert.Empty(Lookup(description));
             // The monitor checks once a minute; starting it runs its register-and-check round now.
-            reg.RegistererServiceAndStartMonitoring();
+            Assert.True(reg.RegistererServiceAndStartMonitoring());
             Assert.NotEqual(first, reg.HID);
             Assert.Equal(new[] { reg.HID }, Lookup(description));
 
