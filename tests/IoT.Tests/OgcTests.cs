@@ -85,6 +85,8 @@ namespace IoT.Tests
                 { "location geo.distance '500 45.4642 9.19'", "bin1,bin2" },
             };
             foreach (var c in cases) Assert.True(c.Value == Ids(Things("$filter=" + c.Key)), c.Key);
+            // A property with no index finds nothing.
+            Assert.Contains("{\"Thing\":[]", Things("$filter=nosuchindex eq 5"));
         }
 
         [Fact]
@@ -141,6 +143,7 @@ namespace IoT.Tests
             Assert.Equal("bin1,bin2", Ids(streams));
             Assert.Equal(2, Newtonsoft.Json.Linq.JArray.Parse("[" + streams + "]").Count);
             Assert.Contains("\"ResultValue\":\"64.5\"", streams);
+            Assert.Equal("", OgcSoap("GetDataStreams", "$filter=nosuchindex eq 5"));
             Assert.Equal("", OgcSoap("GetCapabilities", null));
             foreach (string action in new[] { "GetFeatureOfInterest", "GetObservableProperty", "GetObservation", "GetSensors" })
                 Assert.Equal("", OgcSoap(action, "$filter="));

@@ -128,6 +128,13 @@ namespace IoT.Tests
             string deregister = "http://127.0.0.1:44441/services/catalogue/actions/deregisterresource?resourceid=";
             Assert.StartsWith("<IoTresourceDeRegistered>", ProgramFixture.Get(deregister + "http://127.0.0.1/bin2"));
             Assert.StartsWith("<IoTresourceDeRegisteredFailed>", ProgramFixture.Get(deregister + "http://127.0.0.1/bin2"));
+
+            // A file outside the resource folder is not read, and a failed registration with location returns.
+            string outside = Path.Combine(Path.GetTempPath(), "outside-bin2.xml");
+            File.Copy(scpd, outside, true);
+            Assert.Throws<System.Net.WebException>(() => ProgramFixture.Get(register.Replace(scpd, outside)));
+            File.Delete(outside);
+            program.ResourceManager.IoTCatalogueService_RegisterResourceWithLocation(outside, "http://127.0.0.1:44442/", Path.GetTempPath());
         }
 
         [Fact]
@@ -152,12 +159,12 @@ namespace IoT.Tests
         public void ServiceManagerListsServicesOverUpnpAndItsWebService()
         {
             string services = ProgramFixture.Soap("http://127.0.0.1:44442/upnp/applicationservicemanagerservice/control", "urn:schemas-upnp-org:service:applicationservicemanagerservice::1", "GetServicesXPath", "<xpath>//IoT:IoTresourceid[.='ApplicationIoTResourceManager']</xpath>");
-            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/catalogue\"", services);
+            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/services/catalogue\"", services);
             Assert.Contains("<name>RegisterResource</name>", services);
 
             string atendpoint = ProgramFixture.Soap(program.ServiceManagerWS, "http://tempuri.org/", "GetServicesAtEndpoint", "<u:endpoint>" + program.ResourceManagerWS + "</u:endpoint>",
                 "http://tempuri.org/IIoTApplicationServiceManagerDevice_ApplicationServiceManagerServiceWSService/GetServicesAtEndpoint");
-            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/OGCService\"", atendpoint);
+            Assert.Contains("IoT:endpoint=\"http://127.0.0.1:44441/services/OGCService\"", atendpoint);
             Assert.Equal(ProgramFixture.Catalogue("GetIoTResourcesEndpoints"), ProgramFixture.Soap(program.ResourceManagerWS, "http://tempuri.org/", "GetIoTResourcesEndpoints", "",
                 "http://tempuri.org/IApplicationDeviceManager/GetIoTResourcesEndpoints"));
         }

@@ -394,11 +394,12 @@ namespace IoT
             bool answer = false;
             // Wait no longer then 1 seconds
 
-            // remove previous xpath answers
+            // Each search collects into its own answers, so late or concurrent searches don't mix
+            Dictionary<string, string> answers = new Dictionary<string, string>();
             try
             {
                 Monitor.Enter(m_xpathlock);
-                m_xpathanswers.Clear();
+                answers.Clear();
             }
             finally
             {
@@ -410,12 +411,12 @@ namespace IoT
             {
                 Thread searchthread = new Thread(XPathSearch);
                 string[] searchdata = { dev.LocationURL, xpath, dev.FriendlyName, dev.GetCustomFieldFromDescription("IoTresourceid","IoT"), dev.GetCustomFieldFromDescription("gateway","IoT"), "false" };
-                searchthread.Start(searchdata);
+                searchthread.Start(new object[] { searchdata, answers });
             }
             int numberofresources = devices.Length;
             int numberofanswers = 0;
             Monitor.Enter(m_xpathlock);
-            numberofanswers = m_xpathanswers.Count;
+            numberofanswers = answers.Count;
             Monitor.Exit(m_xpathlock);
             int numberoftrys = 0;
             while (numberofanswers < numberofresources )
@@ -424,12 +425,12 @@ namespace IoT
                 numberoftrys++;
                 Thread.Sleep(m_xpathsearchsleepinternval);
                 Monitor.Enter(m_xpathlock);
-                numberofanswers = m_xpathanswers.Count;
+                numberofanswers = answers.Count;
                 Monitor.Exit(m_xpathlock);
             }
 
             Monitor.Enter(m_xpathlock);
-            IDictionaryEnumerator e = m_xpathanswers.GetEnumerator();
+            IDictionaryEnumerator e = answers.GetEnumerator();
             while (e.MoveNext())
             {
                 strRet += e.Value;
@@ -446,7 +447,7 @@ namespace IoT
                     try
                     {
                         Monitor.Enter(m_xpathlock);
-                        resourcenotfound = !m_xpathanswers.ContainsKey(resourceid + "_" + gatewayname);
+                        resourcenotfound = !answers.ContainsKey(resourceid + "_" + gatewayname);
                     }
                     finally
                     {
@@ -462,7 +463,7 @@ namespace IoT
             try
             {
                 Monitor.Enter(m_xpathlock);
-                m_xpathanswers.Clear();
+                answers.Clear();
             }
             finally
             {
@@ -550,6 +551,16 @@ namespace IoT
             return "Sample String";
         }
 
+        // An SCPD named by a request is read from an http(s) URL or from a file inside the
+        // resource loading folder; any other path is refused.
+        protected static void CheckSCPDPath(string scpdendpoint)
+        {
+            if (scpdendpoint.StartsWith("http://") || scpdendpoint.StartsWith("https://")) return;
+            string folder = Path.GetFullPath(ConfigurationSettings.AppSettings["resourceloadingpath"]).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            if (!Path.GetFullPath(scpdendpoint).StartsWith(folder))
+                throw new ArgumentException("SCPD outside " + folder + ": " + scpdendpoint);
+        }
+
         // Registers a manually added resource from its SCPD and REST endpoints
         public virtual void IoTCatalogueService_RegisterResource(string SCPDendpoint, string RESTendpoint)
         {
@@ -562,6 +573,7 @@ namespace IoT
                 doc.XmlResolver = null;
                 if (SCPDendpoint != "" && RESTendpoint != "")
                 {
+                    CheckSCPDPath(SCPDendpoint);
                     doc.Load(SCPDendpoint);
                     string resourceid = "";
                     XmlNode idnode = doc.SelectSingleNode("/*/*/IoT:IoTresourceid", GetIoTNameSpaceManager(doc));
@@ -689,7 +701,14 @@ namespace IoT
             catch (Exception e)
             {
                 OutputToConsole("Failed to register manual resource, scpd:" + SCPDendpoint + " RESTendpoint:" + RESTendpoint + " message:" + e.Message);
-                File.Copy(SCPDendpoint, "c:\\LinkSmart\\AlmanacWasteBinsFailed\\" + resourceid + ".xml");
+                try
+                {
+                    File.Copy(SCPDendpoint, "c:\\LinkSmart\\AlmanacWasteBinsFailed\\" + resourceid + ".xml");
+                }
+                catch (Exception copyerror)
+                {
+                    OutputToConsole("Failed to keep the failed scpd:" + copyerror.Message);
+                }
             }
         }
 
@@ -1102,11 +1121,12 @@ namespace IoT
         #endregion
 
         // Search for XPath expression in source document and return a XML-fragment
-        //  containing the result. Result is added to database m_xpathanswers
+        //  containing the result. Result is added to the answers of its search
         public void XPathSearch(object data)
         {
 
-            string[] afdata = (string[])data;
+            string[] afdata = (string[])((object[])data)[0];
+            Dictionary<string, string> answers = (Dictionary<string, string>)((object[])data)[1];
             string url = afdata[0];
             string xpath = afdata[1];
             string friendlyname = afdata[2];
@@ -1145,7 +1165,7 @@ namespace IoT
                     try
                     {
                         Monitor.Enter(m_xpathlock);
-                        m_xpathanswers[resourceid + "_" + gateway] = searchresult;
+                        answers[resourceid + "_" + gateway] = searchresult;
                     }
                     finally
                     {
@@ -1348,6 +1368,7 @@ namespace IoT
                             {
                                 XmlDocument doc = new XmlDocument();
                                 doc.XmlResolver = null;
+                                CheckSCPDPath(scpdendpoint);
                                 doc.Load(scpdendpoint);
                                 string resource_id = "";
                                 XmlNode idnode = doc.SelectSingleNode("/*/*/IoT:IoTresourceid", GetIoTNameSpaceManager(doc));
@@ -1531,7 +1552,7 @@ namespace IoT
                 {
                     doc.Load(thedevice.LocationURL);
                 }
-                else doc.LoadXml("<devicenotfound><friendlyname>" + thedevice.FriendlyName + "</friendlyname><UDN>" + thedevice.UniqueDeviceName + "</UDN></devicenotfound>");
+                else doc.LoadXml("<devicenotfound><friendlyname></friendlyname><UDN></UDN></devicenotfound>");
             }
             catch (Exception ex)
             {

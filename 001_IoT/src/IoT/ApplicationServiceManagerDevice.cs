@@ -312,8 +312,8 @@ namespace IoT
             // assume that all devices found are IoT devices, that is all the services listed are in the IoT device
             foreach (UPnPDevice device in devices)
             {
-                // An exception inside one device is swallowed so the remaining devices are still
-                // processed.
+                // An exception inside one device closes its element and is swallowed so the
+                // remaining devices are still processed.
                 try
                 {
                     str = str + "<IoTDevice>";
@@ -329,7 +329,7 @@ namespace IoT
                         {
                             // build the endpoint for the service
                             String serviceName = GetServiceName(serv.ServiceID);
-                            String endpoint = device.LocationURL + serviceName;
+                            String endpoint = device.LocationURL + "services/" + serviceName;
                             // add an attribute endpoint to specify the location of the service
                             XmlAttribute attribute = doc1.CreateAttribute("IoT", "endpoint", "IoT");
                             attribute.Value = endpoint;
@@ -342,7 +342,7 @@ namespace IoT
                     }
                     str = str + "</IoTDevice>";
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { str = str + "</IoTDevice>"; }
             }
 
             str = str + "</IoTServices>";

@@ -114,7 +114,7 @@ namespace IoT
             }
             }
 
-            NotifyAddEntity(ParentIoTEntityId,ChildIoTEntityId,IoTEntityFriendlyName.Trim(), IoTEntityType.Trim());
+            if (retval) NotifyAddEntity(ParentIoTEntityId,ChildIoTEntityId,IoTEntityFriendlyName.Trim(), IoTEntityType.Trim());
             //call MQTT event
             return retval;
 
@@ -259,7 +259,7 @@ namespace IoT
             }
             }
 
-            NotifyAddAssociation(EntityId,IoTResourceId,description);
+            if (retval) NotifyAddAssociation(EntityId,IoTResourceId,description);
             //add notify event
 
             return retval;
@@ -312,7 +312,7 @@ namespace IoT
             }
             }
 
-            NotifyDeleteEntity(IoTEntityId);
+            if (retval) NotifyDeleteEntity(IoTEntityId);
             //call MQTT event
             return retval;
 
@@ -376,7 +376,7 @@ namespace IoT
                 retval = false;
             }
             }
-            NotifyDeleteAssociation(IoTEntityId,IoTResourceId);
+            if (retval) NotifyDeleteAssociation(IoTEntityId,IoTResourceId);
 
             return retval;
 
@@ -604,9 +604,9 @@ namespace IoT
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Console.WriteLine("Exception in GetIoTEntities:" + ex.Message);
             }
 
             result = result.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "");
@@ -649,10 +649,11 @@ namespace IoT
                 //this entity has the properties and one of them is asked to return
                 // /IoTEntities/Room388/IoTProperties/RoomThermometer/A1801
 
-                string propertyname = rest[pos + 1]; // the name of the property that we would like to return
+                string propertyname = pos + 1 < arraysize ? rest[pos + 1] : ""; // the name of the property that we would like to return
                 XmlNode ioTProperty = theNode.SelectSingleNode("IoTProperty[@id=" + XPathLiteral(propertyname) + "]");
 
                 result = "<IoTEntities>" + GetIoTEntityPresentation(theNode); //decorate the result with the enitity context
+                bool propertyopened = false; // the IoTProperty element is closed only where it was opened
 
                 if (ioTProperty != null)
                 {
@@ -689,6 +690,7 @@ namespace IoT
                             XmlNode context = docresource.SelectSingleNode("*");
 
                             result = result + "<IoTProperty>" + GetIoTPropertyPresentation(ioTProperty);
+                            propertyopened = true;
 
                             if (context != null)
                             {
@@ -717,6 +719,7 @@ namespace IoT
                         {
                             //a service must return a context xml
                             result += "<IoTProperty>" + GetIoTPropertyPresentation(ioTProperty);
+                            propertyopened = true;
 
 
                             result += ioTProperty.InnerXml;
@@ -729,7 +732,7 @@ namespace IoT
 
                 }
 
-                result += "</IoTProperty></IoTEntities>";
+                result += (propertyopened ? "</IoTProperty>" : "") + "</IoTEntities>";
 
             }
 
@@ -812,7 +815,7 @@ namespace IoT
         {
             string IoTEntityPresentation = "";
 
-            IoTEntityPresentation = "<IoTEntity><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + theNode.Attributes.GetNamedItem("friendlyName").Value + "</friendlyName></IoTEntity>";
+            IoTEntityPresentation = "<IoTEntity><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + System.Security.SecurityElement.Escape(theNode.Attributes.GetNamedItem("friendlyName").Value) + "</friendlyName></IoTEntity>";
 
             return IoTEntityPresentation;
         }
@@ -821,7 +824,7 @@ namespace IoT
         {
             string IoTProoertyPresentation = "";
 
-            IoTProoertyPresentation = "<IoTProperty><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + theNode.Attributes.GetNamedItem("friendlyName").Value + "</friendlyName></IoTProperty>";
+            IoTProoertyPresentation = "<IoTProperty><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + System.Security.SecurityElement.Escape(theNode.Attributes.GetNamedItem("friendlyName").Value) + "</friendlyName></IoTProperty>";
 
 
             return IoTProoertyPresentation;

@@ -571,8 +571,8 @@ namespace IoT
                             var datastreamid = currentobs.Datastream.id;
                             var datastreamvalue = currentobs.ResultValue;
                             var datastreamtime = currentobs.Time;
-                            var metadataid = reverseddatastream[datastreamid];
-                            if (metadataid != null)
+                            string metadataid;
+                            if (reverseddatastream.TryGetValue(datastreamid, out metadataid))
                             {
                                 // find whar entry in metadata this datastream belongs to
                                 var metadatastring = metadata[metadataid];
@@ -609,8 +609,9 @@ namespace IoT
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    ReportError("Reading the observations of " + thecall + " failed:" + ex.Message);
                 }
 
                 // return it
@@ -723,13 +724,13 @@ namespace IoT
             // remove the last entry since ig represents the property argument
             splitdata.RemoveAt(totalsize - 1);
 
+            string resources = "";
             try
             {
 
 
                 // get all datastreams that has wastelevels
                 var thedictionary = new Dictionary<string, string>();
-                string resources = "";
                 m_manualindex.TryGetValue("metadata", out thedictionary);
 
                 // check all resource
@@ -787,6 +788,11 @@ namespace IoT
             catch (Exception err)
             {
                 string error = err.Message;
+                // an empty answer, so the caller need not wait for this batch
+                lock (m_datastreamlock)
+                {
+                    m_storageanswers[resources] = null;
+                }
             }
         }
 
@@ -841,9 +847,12 @@ namespace IoT
             int internalthreadcounter = 0;
             int itemcounter = 0;
 
-            m_storageanswers.Clear();
+            lock (m_datastreamlock)
+            {
+                m_storageanswers.Clear();
+            }
             List<string[]> currentids = new List<string[]>();
-            foreach (string[] currentid in resources)
+            foreach (string[] currentid in resources ?? new List<string[]>())
             {
                 try
                 {
@@ -1062,6 +1071,7 @@ namespace IoT
                 {
 
                     // add to the base list
+                    CheckSCPDPath(SCPDendpoint);
                     doc.Load(SCPDendpoint);
                     string resourceid = "";
                     // get resource id
@@ -1341,7 +1351,7 @@ namespace IoT
             List<string[]> foundthings = null;
 
             // get list of all things
-            foundthings = GetOGCIoTResourceIds(path, theQualifiers);
+            foundthings = GetOGCIoTResourceIds(path, theQualifiers) ?? new List<string[]>();
 
             // update meta data if needed
             // since it can be expensive to update a lot of properties, update them in tow, Location,observationtime,resultvalue
@@ -1613,6 +1623,7 @@ namespace IoT
                 catch (Exception ex)
                 {
                     string error = ex.Message;
+                    ReportError("Selecting from " + RESTendpoint + " failed:" + error);
                 }
             }
 

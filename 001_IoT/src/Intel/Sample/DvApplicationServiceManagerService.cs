@@ -9,11 +9,9 @@ namespace Intel.Sample
     public class DvApplicationServiceManagerService : IUPnPService
     {
         /// <summary>
-        /// This string is never used by the service built here; BuildUPnPService registers the type
-        /// "urn:schemas-upnp-org:service:applicationservicemanagerservice::1", so code matching on
-        /// URN and code matching on the advertised type see different values.
+        /// The service type that BuildUPnPService registers.
         /// </summary>
-        public static string URN = "urn:schemas-upnp-org:service:applicationservicemanager::1";
+        public static string URN = "urn:schemas-upnp-org:service:applicationservicemanagerservice::1";
 
         public delegate void OnStateVariableModifiedHandler(DvApplicationServiceManagerService sender);
 
