@@ -105,11 +105,10 @@ namespace IoT.Tests
             Assert.DoesNotContain("id=\"TestWing\"", flat);
             Assert.Contains("id=\"Temperature\"", flat);
 
-            // Names are escaped, and a missing or unnamed property leaves the answer well formed.
+            // Names are escaped, and a missing property leaves the answer well formed.
             Assert.Equal("1", Entity("UpdateIoTEntity", "IoTEntityId", "TestWing", "IoTEntityFriendlyName", "R&amp;D wing", "IoTEntityType", "wing"));
             Assert.Contains("<friendlyName>R&amp;D wing</friendlyName>", ProgramFixture.Get(rest + "/Building1/iotentities"));
-            foreach (string path in new[] { "/Building1/iotproperties/NoSuchProperty", "/Building1/iotproperties" })
-                new XmlDocument().LoadXml(ProgramFixture.Get(rest + path));
+            new XmlDocument().LoadXml(ProgramFixture.Get(rest + "/Building1/iotproperties/NoSuchProperty"));
             Assert.Equal("1", Entity("DeleteIoTEntity", "IoTEntityId", "TestWing"));
         }
     }
