@@ -45,7 +45,6 @@ namespace IoT
         private bool m_rescan = false;
         public Dictionary<string, string[]> m_manualendpoints = null;
         public Dictionary<string, Dictionary<string, string>> m_manualindex = null;
-        public Dictionary<string, string> m_xpathanswers = null;
         public object m_xpathlock = new object();
         public object m_datastreamlock = new object();
         private int m_xpathsearchsleepinternval = 1000;
@@ -396,15 +395,6 @@ namespace IoT
 
             // Each search collects into its own answers, so late or concurrent searches don't mix
             Dictionary<string, string> answers = new Dictionary<string, string>();
-            try
-            {
-                Monitor.Enter(m_xpathlock);
-                answers.Clear();
-            }
-            finally
-            {
-                Monitor.Exit(m_xpathlock);
-            }
             DateTime searchstarttime = DateTime.Now;
             // Create a thread for each and start it with search information
             foreach (UPnPDevice dev in devices)
@@ -458,17 +448,6 @@ namespace IoT
 
             }
 
-
-            // remove previous xpath answers
-            try
-            {
-                Monitor.Enter(m_xpathlock);
-                answers.Clear();
-            }
-            finally
-            {
-                Monitor.Exit(m_xpathlock);
-            }
             
             // Find manually registered resources
             string allowxpath = System.Configuration.ConfigurationSettings.AppSettings["allowxpathformanual"];
@@ -1031,7 +1010,6 @@ namespace IoT
 
             m_manualendpoints = new Dictionary<string,string[]>();
             m_manualindex = new Dictionary<string, Dictionary<string, string>>();
-            m_xpathanswers = new Dictionary<string, string>();
 		}
 
         #region --- Device and services support methods ---

@@ -15,6 +15,7 @@ namespace IoT
 		{
         private string endpoint;
         IRemoteStorageManager channel;
+        BasicHttpBinding binding;
         HttpRequestMessageProperty reqHeaderProperties = new HttpRequestMessageProperty();
 
         public string Endpoint {
@@ -24,7 +25,7 @@ namespace IoT
 	    public RemoteStorageManagerProxy( string endpoint )
             {
 	        this.endpoint = endpoint;
-            BasicHttpBinding binding = new BasicHttpBinding();
+            binding = new BasicHttpBinding();
             binding.Name = "BasicHttpBinding_IRemoteStorageManager";
             // Any endpoint containing "https:" switches to transport security, and the name is set
             // again because the new binding replaces the first one.
@@ -124,12 +125,9 @@ namespace IoT
 
         public void StorePropertyObservations(string propertyId, IotStateObservation[] observations)
             {
-            BasicHttpBinding binding = this.endpoint.ToLower().Contains("https:") ? new BasicHttpBinding(BasicHttpSecurityMode.Transport) : new BasicHttpBinding();
-            binding.Name = "BasicHttpBinding_IRemoteStorageManager";
-
-            // A new IDataTarget channel is built for each call on a basic HTTP binding, with
-            // transport security for https as in the constructor, and released after the call.
-            IDataTarget channel = ChannelFactory<IDataTarget>.CreateChannel(binding, new EndpointAddress(this.endpoint));
+            // A new IDataTarget channel is built for each call on the constructor's binding, so
+            // https gets transport security, and released after the call.
+            IDataTarget channel = ChannelFactory<IDataTarget>.CreateChannel(this.binding, new EndpointAddress(this.endpoint));
             try
                 {
                 channel.StorePropertyObservations(propertyId, observations);
