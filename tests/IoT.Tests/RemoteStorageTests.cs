@@ -94,6 +94,7 @@ namespace IoT.Tests
             Assert.Equal(new[] { "1", "3" }, Values(store, "GlobalStorageManager", "level"));
 
             Assert.True(WaitFor(l => l.StartsWith("Store header eib30gateway: 2001.2001.2001.2001")), string.Join("\n", output));
+            Assert.True(WaitFor(l => l.StartsWith("StorePropertyObservations header eib30gateway: 2001.2001.2001.2001")), string.Join("\n", output));
             ((IDisposable)store).Dispose();
             Assert.ThrowsAny<Exception>(() => store.Query(new DeviceQuery()));
         }

@@ -60,12 +60,12 @@ namespace IoT
                 }
 	        }
 
-        // Each call opens its own scope on this channel, so the header property set here goes
-        // with the call on whatever thread it runs. It is set even when parsing failed, and then
-        // it carries only the headers added so far.
-        OperationContextScope HeaderScope()
+        // Each call opens its own scope on its channel (this proxy's unless another is given), so
+        // the header property set here goes with the call on whatever thread it runs. It is set
+        // even when parsing failed, and then it carries only the headers added so far.
+        OperationContextScope HeaderScope(IContextChannel channel = null)
             {
-            OperationContextScope scope = new OperationContextScope((IContextChannel)this.channel);
+            OperationContextScope scope = new OperationContextScope(channel ?? (IContextChannel)this.channel);
             OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = reqHeaderProperties;
             return scope;
             }
@@ -126,11 +126,13 @@ namespace IoT
         public void StorePropertyObservations(string propertyId, IotStateObservation[] observations)
             {
             // A new IDataTarget channel is built for each call on the constructor's binding, so
-            // https gets transport security, and released after the call.
+            // https gets transport security, carries the headers in its own scope, and is released
+            // after the call.
             IDataTarget channel = ChannelFactory<IDataTarget>.CreateChannel(this.binding, new EndpointAddress(this.endpoint));
             try
                 {
-                channel.StorePropertyObservations(propertyId, observations);
+                using (HeaderScope((IContextChannel)channel))
+                    channel.StorePropertyObservations(propertyId, observations);
                 }
             finally
                 {
