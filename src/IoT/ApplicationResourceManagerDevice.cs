@@ -1279,9 +1279,8 @@ namespace IoT
                         {
 
                             // Seek for parameter name in query
-                            string str1 = str;
                             char[] splitter = { '=' };
-                            string[] firsnameAndValue = str1.Split(splitter);
+                            string[] firsnameAndValue = str.Split(splitter);
                             if (firsnameAndValue.Length == 2)
                             {
                                 string name = firsnameAndValue[0];
@@ -1327,9 +1326,8 @@ namespace IoT
                         {
 
                             // Seek for parameter name in query
-                            string str1 = str;
                             char[] splitter = { '=' };
-                            string[] firsnameAndValue = str1.Split(splitter);
+                            string[] firsnameAndValue = str.Split(splitter);
                             if (firsnameAndValue.Length == 2)
                             {
                                 string name = firsnameAndValue[0];
