@@ -398,7 +398,7 @@ namespace IoT
 
             lock (m_datastreamlock)
             {
-                fetchedanswers = (int)m_storageanswers.Count;
+                fetchedanswers = m_storageanswers.Count;
             }
 
             // debug, test to see how long it takes to do this
@@ -480,7 +480,7 @@ namespace IoT
 
                 lock (m_datastreamlock)
                 {
-                    fetchedanswers = (int)m_storageanswers.Count;
+                    fetchedanswers = m_storageanswers.Count;
                 }
 
 
@@ -552,7 +552,7 @@ namespace IoT
                 {
                     // parse as JSObject
                     JsonTextReader jsonreader = new JsonTextReader(reader);
-                    JObject o = (JObject)JObject.Load(jsonreader);
+                    JObject o = JObject.Load(jsonreader);
                     retstring = o.ToString();
 
                     // sort results into different pages in dictionary
@@ -639,7 +639,7 @@ namespace IoT
             {
                 StreamReader reader = new StreamReader(myHandler.httpResponse.GetResponseStream());
                 JsonTextReader jsonreader = new JsonTextReader(reader);
-                JObject o = (JObject)JObject.Load(jsonreader);
+                JObject o = JObject.Load(jsonreader);
                 var retstring = o.ToString();
 
                 if (o.Property("ResultValue") != null)
@@ -893,7 +893,7 @@ namespace IoT
 
                 lock (m_datastreamlock)
                 {                   
-                    fetchedanswers = (int)m_storageanswers.Count;
+                    fetchedanswers = m_storageanswers.Count;
                 }
 
 
