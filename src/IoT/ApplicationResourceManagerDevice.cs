@@ -47,7 +47,7 @@ namespace IoT
         public Dictionary<string, Dictionary<string, string>> m_manualindex = null;
         public object m_xpathlock = new object();
         public object m_datastreamlock = new object();
-        private int m_xpathsearchsleepinternval = 1000;
+        private int m_xpathsearchsleepinterval = 1000;
         private int m_xpathsearchretrys = 1;
         private NetworkManager.IoTNMRegistration check = null;
         public IOGCLocalStorageManager m_ogcstoragemanager = null;
@@ -73,11 +73,11 @@ namespace IoT
         }
 
         // Gets IoTResourceID(s) from StorageManager using OGC-query (SQL-based filter).
-        // qgcfilters: E.g "PostalCode eq '20131' and CorrespondenceAddress eq '1234-D5' and Type eq 'fillingLevel'"  
-        public List<string[]> GetIoTResourceIdFromQuery(string qgcfilters)
+        // ogcfilters: E.g "PostalCode eq '20131' and CorrespondenceAddress eq '1234-D5' and Type eq 'fillingLevel'"  
+        public List<string[]> GetIoTResourceIdFromQuery(string ogcfilters)
         {
             string m_select = "Resourceid, Metadata";
-            string m_where = qgcfilters;
+            string m_where = ogcfilters;
             
             string m_from = "(SELECT Resourceid, Thingid, MetadataOGC AS Metadata, IoTEntities.* FROM IoTResources JOIN IoTEntities USING (Entityid) JOIN Things USING (Thingid))";        
             string m_query = "";
@@ -413,7 +413,7 @@ namespace IoT
             {
                 if (numberoftrys >= m_xpathsearchretrys || numberoftrys >= m_xpathsearchretrys) break;
                 numberoftrys++;
-                Thread.Sleep(m_xpathsearchsleepinternval);
+                Thread.Sleep(m_xpathsearchsleepinterval);
                 Monitor.Enter(m_xpathlock);
                 numberofanswers = answers.Count;
                 Monitor.Exit(m_xpathlock);
@@ -546,7 +546,7 @@ namespace IoT
             Console.WriteLine("IoTCatalogueService_RegisterResource(" + SCPDendpoint.ToString() + RESTendpoint.ToString() + ")");
             try
             {
-                string gatewayurl = System.Configuration.ConfigurationSettings.AppSettings["useogcdatabase"];
+                string useogcdatabase = System.Configuration.ConfigurationSettings.AppSettings["useogcdatabase"];
               
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
@@ -613,16 +613,16 @@ namespace IoT
                        // <PostalCode>
                         if (indexname == "location")
                         {
-                            string locjsont = GetAddressFromLocation(indexvalue);
-                            XmlDocument doc2 = new XmlDocument();
-                            doc2.LoadXml(locjsont);
+                            string geocodedxml = GetAddressFromLocation(indexvalue);
+                            XmlDocument geocodeddoc = new XmlDocument();
+                            geocodeddoc.LoadXml(geocodedxml);
 
-                            XmlNode locNode = doc2.SelectSingleNode("//*[name()='Location']");
+                            XmlNode geocodednode = geocodeddoc.SelectSingleNode("//*[name()='Location']");
                             // Get current location element
                             XmlNode locnode = doc.SelectSingleNode("//*[name()='location']");
                             if (locnode != null)
                             {
-                                locnode.InnerXml = "<location xmlns=\"IoT\">" + indexvalue + "</location>" + locNode.InnerXml;
+                                locnode.InnerXml = "<location xmlns=\"IoT\">" + indexvalue + "</location>" + geocodednode.InnerXml;
                                 doc.Save(savepath + "\\" + resourceid + ".xml");
                             }
                         }
@@ -983,27 +983,27 @@ namespace IoT
             
             // Entity catalogue service 
             // Create UPnP-Service
-            DvIoTEntityCatalogue service2 = new DvIoTEntityCatalogue();
+            DvIoTEntityCatalogue entityservice = new DvIoTEntityCatalogue();
             
             // Create entity catalogue 
             this.m_entityCatalogue = new CIoTEntityCataloguePhysicalResourceManager();
             this.m_entityCatalogue.m_IoTresource = this;
 
             // Set delegates for UPnP calls
-            service2.External_AddIoTEntityAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTEntityAsChild(this.IoTEntityCatalogue_AddIoTEntityAsChild);
-            service2.External_AddIoTPropertyAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTPropertyAsChild(this.IoTEntityCatalogue_AddIoTPropertyAsChild);
-            service2.External_AddIoTResourceAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTResourceAsChild(this.IoTEntityCatalogue_AddIoTResourceAsChild);
-            service2.External_DeleteIoTEntity = new DvIoTEntityCatalogue.Delegate_DeleteIoTEntity(this.IoTEntityCatalogue_DeleteIoTEntity);
-            service2.External_DeleteIoTProperty = new DvIoTEntityCatalogue.Delegate_DeleteIoTProperty(this.IoTEntityCatalogue_DeleteIoTProperty);
-            service2.External_DeleteIoTResource = new DvIoTEntityCatalogue.Delegate_DeleteIoTResource(this.IoTEntityCatalogue_DeleteIoTResource);
-            service2.External_UpdateIoTEntity = new DvIoTEntityCatalogue.Delegate_UpdateIoTEntity(this.IoTEntityCatalogue_UpdateIoTEntity);
-            service2.External_UpdateIoTProperty = new DvIoTEntityCatalogue.Delegate_UpdateIoTProperty(this.IoTEntityCatalogue_UpdateIoTProperty);
-            service2.External_UpdateIoTResource = new DvIoTEntityCatalogue.Delegate_UpdateIoTResource(this.IoTEntityCatalogue_UpdateIoTResource);
-            service2.External_CreateNewID = new DvIoTEntityCatalogue.Delegate_CreateNewID(this.IoTEntityCatalogue_CreateNewID);
-            service2.External_GetIoTEntities = new DvIoTEntityCatalogue.Delegate_GetIoTEntities(this.IoTEntityCatalogue_GetIoTEntities);
+            entityservice.External_AddIoTEntityAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTEntityAsChild(this.IoTEntityCatalogue_AddIoTEntityAsChild);
+            entityservice.External_AddIoTPropertyAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTPropertyAsChild(this.IoTEntityCatalogue_AddIoTPropertyAsChild);
+            entityservice.External_AddIoTResourceAsChild = new DvIoTEntityCatalogue.Delegate_AddIoTResourceAsChild(this.IoTEntityCatalogue_AddIoTResourceAsChild);
+            entityservice.External_DeleteIoTEntity = new DvIoTEntityCatalogue.Delegate_DeleteIoTEntity(this.IoTEntityCatalogue_DeleteIoTEntity);
+            entityservice.External_DeleteIoTProperty = new DvIoTEntityCatalogue.Delegate_DeleteIoTProperty(this.IoTEntityCatalogue_DeleteIoTProperty);
+            entityservice.External_DeleteIoTResource = new DvIoTEntityCatalogue.Delegate_DeleteIoTResource(this.IoTEntityCatalogue_DeleteIoTResource);
+            entityservice.External_UpdateIoTEntity = new DvIoTEntityCatalogue.Delegate_UpdateIoTEntity(this.IoTEntityCatalogue_UpdateIoTEntity);
+            entityservice.External_UpdateIoTProperty = new DvIoTEntityCatalogue.Delegate_UpdateIoTProperty(this.IoTEntityCatalogue_UpdateIoTProperty);
+            entityservice.External_UpdateIoTResource = new DvIoTEntityCatalogue.Delegate_UpdateIoTResource(this.IoTEntityCatalogue_UpdateIoTResource);
+            entityservice.External_CreateNewID = new DvIoTEntityCatalogue.Delegate_CreateNewID(this.IoTEntityCatalogue_CreateNewID);
+            entityservice.External_GetIoTEntities = new DvIoTEntityCatalogue.Delegate_GetIoTEntities(this.IoTEntityCatalogue_GetIoTEntities);
 
             // Add service to Device
-            AddService(service2);
+            AddService(entityservice);
             
             AddIoTService();
 
@@ -1079,19 +1079,19 @@ namespace IoT
             string registerInNetworkManager = System.Configuration.ConfigurationManager.AppSettings["RegisterInNetworkManager"];
             if (registerInNetworkManager.ToUpper() == "TRUE")
             {
-                Part p11 = new Part();
-                p11.key = "DESCRIPTION";
-                p11.value = FriendlyName + ":StaticWS";
+                Part descriptionpart = new Part();
+                descriptionpart.key = "DESCRIPTION";
+                descriptionpart.value = FriendlyName + ":StaticWS";
 
-                Part p21 = new Part();
-                p21.key = "SID";
-                p21.value = "urn:schemas-upnp-org:service:LinkSmart:iotresourecemanager::1";
+                Part sidpart = new Part();
+                sidpart.key = "SID";
+                sidpart.value = "urn:schemas-upnp-org:service:LinkSmart:iotresourecemanager::1";
 
-                Part[] services1 = new Part[2];
-                services1[0] = p11;
-                services1[1] = p21;
+                Part[] serviceparts = new Part[2];
+                serviceparts[0] = descriptionpart;
+                serviceparts[1] = sidpart;
 
-                this.check = new NetworkManager.IoTNMRegistration(m_wsendpoint, services1);
+                this.check = new NetworkManager.IoTNMRegistration(m_wsendpoint, serviceparts);
                 this.check.RegistererServiceAndStartMonitoring();
             }
             return m_wsendpoint;
@@ -1103,14 +1103,14 @@ namespace IoT
         public void XPathSearch(object data)
         {
 
-            string[] afdata = (string[])((object[])data)[0];
+            string[] searchdata = (string[])((object[])data)[0];
             Dictionary<string, string> answers = (Dictionary<string, string>)((object[])data)[1];
-            string url = afdata[0];
-            string xpath = afdata[1];
-            string friendlyname = afdata[2];
-            string resourceid = afdata[3];
-            string gateway = afdata[4];
-            string inludesource = afdata[5];
+            string url = searchdata[0];
+            string xpath = searchdata[1];
+            string friendlyname = searchdata[2];
+            string resourceid = searchdata[3];
+            string gateway = searchdata[4];
+            string includesource = searchdata[5];
 
             DateTime searchStarttime = DateTime.Now;
             try
@@ -1131,7 +1131,7 @@ namespace IoT
                     searchresult = searchresult.Replace("</specVersion><device>", "</specVersion><device><resourceendpoint xmlns=\"IoT\">" + url + "</resourceendpoint><startsearch xmlns=\"IoT\">" + searchStarttime.ToLongTimeString() + "</startsearch><endsearch xmlns=\"IoT\">" + searchEndtime.ToLongTimeString() + "</endsearch><elapsedmilliseconds>"+intval.ToString() + "</elapsedmilliseconds>");
                     searchresult = searchresult.Replace("xmlns=\"urn:Belkin:device-1-0\"", "xmlns=\"urn:schemas-upnp-org:device-1-0\"");
 
-                    if (searchresult == "<nomatch />" && inludesource == "true") 
+                    if (searchresult == "<nomatch />" && includesource == "true") 
                     {
                         searchresult = "<nomatch><friendlyName>" + friendlyname + "</friendlyName>";
                         searchresult = searchresult + "<IoTresourceid>" + resourceid + "</IoTresourceid>";
@@ -1169,16 +1169,16 @@ namespace IoT
                 {
                     // Seek for parameter name in query
                     char[] splitter = { '=' };
-                    string[] firsnameAndValue = xpathquery[0].Split(splitter);
+                    string[] firstnameAndValue = xpathquery[0].Split(splitter);
                     string[] secondnameAndValue = xpathquery[1].Split(splitter);
 
 
                     string xpath = "";
                     string action = "";
-                    if (firsnameAndValue.GetLength(0) == 2 && secondnameAndValue.GetLength(0) == 2)
+                    if (firstnameAndValue.GetLength(0) == 2 && secondnameAndValue.GetLength(0) == 2)
                     {
-                        if (firsnameAndValue[0].ToLower() == "xpath") xpath = firsnameAndValue[1];
-                        if (firsnameAndValue[0].ToLower() == "action") action = firsnameAndValue[1];
+                        if (firstnameAndValue[0].ToLower() == "xpath") xpath = firstnameAndValue[1];
+                        if (firstnameAndValue[0].ToLower() == "action") action = firstnameAndValue[1];
                         if (secondnameAndValue[0].ToLower() == "xpath") xpath = secondnameAndValue[1];
                         if (secondnameAndValue[0].ToLower() == "action") action = secondnameAndValue[1];
                     }
@@ -1270,21 +1270,21 @@ namespace IoT
                 else if ((GetWhat.ToLower().Contains("/services/catalogue/actions/deregisterresource")))
                 {
                     string restpath = GetWhat.Substring(Math.Min(GetWhat.IndexOf('?') + 1, GetWhat.Length));
-                    string[] ss1 = { "&" };
-                    string[] xpathquery1 = restpath.Split(ss1, StringSplitOptions.None);
-                    if (xpathquery1.Length == 1)
+                    string[] separator = { "&" };
+                    string[] queryparts = restpath.Split(separator, StringSplitOptions.None);
+                    if (queryparts.Length == 1)
                     {
                         string resource_id = "";
-                        foreach (string str in xpathquery1)
+                        foreach (string str in queryparts)
                         {
 
                             // Seek for parameter name in query
                             char[] splitter = { '=' };
-                            string[] firsnameAndValue = str.Split(splitter);
-                            if (firsnameAndValue.Length == 2)
+                            string[] nameAndValue = str.Split(splitter);
+                            if (nameAndValue.Length == 2)
                             {
-                                string name = firsnameAndValue[0];
-                                string value = firsnameAndValue[1];
+                                string name = nameAndValue[0];
+                                string value = nameAndValue[1];
                                 if (name.ToLower() == "resourceid") resource_id = value;
                             }
 
@@ -1316,22 +1316,22 @@ namespace IoT
                 else if ((GetWhat.ToLower().Contains("/services/catalogue/actions/registerresource")))
                 {
                     string restpath = GetWhat.Substring(Math.Min(GetWhat.IndexOf('?') + 1, GetWhat.Length));
-                    string[] ss1 = { "&" };
-                    string[] xpathquery1 = restpath.Split(ss1, StringSplitOptions.None);
-                    if (xpathquery1.Length == 2)
+                    string[] separator = { "&" };
+                    string[] queryparts = restpath.Split(separator, StringSplitOptions.None);
+                    if (queryparts.Length == 2)
                     {
                         string scpdendpoint = "";
                         string restendpoint = "";
-                        foreach (string str in xpathquery1)
+                        foreach (string str in queryparts)
                         {
 
                             // Seek for parameter name in query
                             char[] splitter = { '=' };
-                            string[] firsnameAndValue = str.Split(splitter);
-                            if (firsnameAndValue.Length == 2)
+                            string[] nameAndValue = str.Split(splitter);
+                            if (nameAndValue.Length == 2)
                             {
-                                string name = firsnameAndValue[0];
-                                string value = firsnameAndValue[1];
+                                string name = nameAndValue[0];
+                                string value = nameAndValue[1];
                                 if (name == "scpd") scpdendpoint = value;
                                 if (name == "restendpoint") restendpoint = value;
                             }
@@ -1498,10 +1498,10 @@ namespace IoT
             {
                 result = ex.Message; 
             }
-            string pp = RESTParams.Replace("&", "&amp;");
-            pp = pp.Replace(">", "&gt;");
-            pp = pp.Replace("<", "&lt;");
-            return "<result><endpoint>" + endpoint + pp + "</endpoint><value>" + result + "</value></result>";
+            string escapedparams = RESTParams.Replace("&", "&amp;");
+            escapedparams = escapedparams.Replace(">", "&gt;");
+            escapedparams = escapedparams.Replace("<", "&lt;");
+            return "<result><endpoint>" + endpoint + escapedparams + "</endpoint><value>" + result + "</value></result>";
 
         }
 
