@@ -49,7 +49,7 @@ namespace IoT
         public object m_datastreamlock = new object();
         private int m_xpathsearchsleepinterval = 1000;
         private int m_xpathsearchretrys = 1;
-        private NetworkManager.IoTNMRegistration check = null;
+        private NetworkManager.IoTNMRegistration m_nmregistration = null;
         public IOGCLocalStorageManager m_ogcstoragemanager = null;
         MqttClient mqttclient = new MqttClient(IPAddress.Parse(IoT.Properties.Settings.Default.MQTTServerAddress));
         
@@ -1059,10 +1059,10 @@ namespace IoT
         public override void Stop()
 		{
             base.StopDevice();
-            if (this.check != null)
+            if (this.m_nmregistration != null)
             {
-                this.check.StopMonitoring();
-                this.check.UnregisterService();
+                this.m_nmregistration.StopMonitoring();
+                this.m_nmregistration.UnregisterService();
             }
 		}
         #endregion
@@ -1091,8 +1091,8 @@ namespace IoT
                 serviceparts[0] = descriptionpart;
                 serviceparts[1] = sidpart;
 
-                this.check = new NetworkManager.IoTNMRegistration(m_wsendpoint, serviceparts);
-                this.check.RegistererServiceAndStartMonitoring();
+                this.m_nmregistration = new NetworkManager.IoTNMRegistration(m_wsendpoint, serviceparts);
+                this.m_nmregistration.RegistererServiceAndStartMonitoring();
             }
             return m_wsendpoint;
         }

@@ -24,7 +24,7 @@ namespace IoT
         /// Stays null unless CreateWS ran with RegisterInNetworkManager set to true; Stop relies on
         /// that null check.
         /// </summary>
-        private IoTNMRegistration check = null;
+        private IoTNMRegistration m_nmregistration = null;
         /// <summary>
         /// constructor for our IoT device
         /// </summary>
@@ -98,10 +98,10 @@ namespace IoT
             // The device is stopped first; monitoring and registration are only torn down when a
             // registration was made.
             StopDevice();
-            if (check != null)
+            if (m_nmregistration != null)
             {
-                check.StopMonitoring();
-                check.UnregisterService();
+                m_nmregistration.StopMonitoring();
+                m_nmregistration.UnregisterService();
             }
         }
         /// <summary>
@@ -143,8 +143,8 @@ namespace IoT
                 serviceDescriptors[1] = serviceDescriptor;
 
                 // Registers m_wsendpoint as it stands after InitiateWebService above.
-                check = new IoTNMRegistration(m_wsendpoint, serviceDescriptors); 
-                check.RegistererServiceAndStartMonitoring();
+                m_nmregistration = new IoTNMRegistration(m_wsendpoint, serviceDescriptors); 
+                m_nmregistration.RegistererServiceAndStartMonitoring();
             }
             return m_wsendpoint;
         }
