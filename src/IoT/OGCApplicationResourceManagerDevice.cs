@@ -55,7 +55,7 @@ namespace IoT
                     pathAndQualifiers = GetWhat.Split('?');
                     path = pathAndQualifiers[0];
 
-                    theQualifiers = ExtractQGCQualifiers(pathAndQualifiers[1]);
+                    theQualifiers = ExtractOGCQualifiers(pathAndQualifiers[1]);
 
                     // get the qualifiers
                     // get path below the ogc endpoint
@@ -164,7 +164,7 @@ namespace IoT
         /// </summary>
         /// <param name="expression"></param>
         /// <returns></returns>
-        public List<string[]> ExtractQGCQualifiers(string expression)
+        public List<string[]> ExtractOGCQualifiers(string expression)
         {
             List<string[]> theOGCQualifiers = new List<string[]>();
 
@@ -270,8 +270,8 @@ namespace IoT
             theQualifierString = expression.Substring(index, nextindex - index);
 
             // remove qualifier name
-            int temp2 = theQualifierString.IndexOf("=");
-            theQualifierString = theQualifierString.Substring(temp2 + 1);
+            int equalsindex = theQualifierString.IndexOf("=");
+            theQualifierString = theQualifierString.Substring(equalsindex + 1);
 
             theQualifierString = theQualifierString.Trim(' ', '&');
 
@@ -815,7 +815,7 @@ namespace IoT
             Console.WriteLine("OGCService_GetDataStreams: " + searchpattern);
 
             // chop in tow if there is a qualifier
-            List<string[]> qualifiers = ExtractQGCQualifiers(searchpattern);
+            List<string[]> qualifiers = ExtractOGCQualifiers(searchpattern);
 
             // searchpattern is a xpath query
             List<string[]> resources = GetOGCIoTResourceIds("", qualifiers);
@@ -1153,14 +1153,14 @@ namespace IoT
                                     AddManualIndexValue("entitydescription", resourceid, result);
 
                                 // also create a reverse search to allow the geo search to progress faster
-                                string thestring = "";
+                                string datastreamids = "";
                                 string obstring = "";
                               foreach (Datastream currentstream in currentmetadata.Datastreams)
                               {
-                                    if (thestring != "")
-                                          thestring = thestring + "," + currentstream.id;
+                                    if (datastreamids != "")
+                                          datastreamids = datastreamids + "," + currentstream.id;
                                       else
-                                          thestring = currentstream.id;
+                                          datastreamids = currentstream.id;
 
                                       AddManualIndexValue("reverseddatastream", currentstream.id, resourceid);
 
@@ -1176,9 +1176,9 @@ namespace IoT
 
                                   }
 
-                                  datastreams = thestring;
-                                if(thestring != "")
-                                        AddManualIndexValue("datastreams", resourceid, thestring);
+                                  datastreams = datastreamids;
+                                if(datastreamids != "")
+                                        AddManualIndexValue("datastreams", resourceid, datastreamids);
 
                                   observedproperties = obstring;
                                 if(obstring != "")
@@ -1227,13 +1227,13 @@ namespace IoT
                                           currentmetadata.Datastreams.Add(addressstream);
 
 
-                                          Datastream postalcodestr = new Datastream();
-                                          postalcodestr.id = entityid + "_postalcode";
-                                          postalcodestr.SetObservedProperty("Postalcode", "http://www.syralio.se/webhybrismeta/wastebindb/wastebin#postalcode", "");
-                                          postalcodestr.AddObservation(postalcode, System.DateTime.Now.ToString());   
+                                          Datastream postalcodestream = new Datastream();
+                                          postalcodestream.id = entityid + "_postalcode";
+                                          postalcodestream.SetObservedProperty("Postalcode", "http://www.syralio.se/webhybrismeta/wastebindb/wastebin#postalcode", "");
+                                          postalcodestream.AddObservation(postalcode, System.DateTime.Now.ToString());   
                                           if (currentmetadata.Datastreams == null)
                                               currentmetadata.Datastreams = new List<Datastream>();
-                                          currentmetadata.Datastreams.Add(postalcodestr);
+                                          currentmetadata.Datastreams.Add(postalcodestream);
                                       }
                                       catch (Exception dd)
                                       {
@@ -1370,12 +1370,12 @@ namespace IoT
                 List<string[]> newthings = new List<string[]>();
                 foreach (string[] currentthing in foundthings)
                 {
-                    string theawnser = GetOGCIoTResource(currentthing[0], theQualifiers);
-                    if (theawnser != "")
+                    string theanswer = GetOGCIoTResource(currentthing[0], theQualifiers);
+                    if (theanswer != "")
                     {
                         string[] newthing = new string[2];
                         newthing[0] = currentthing[0];
-                        newthing[1] = theawnser;
+                        newthing[1] = theanswer;
                         newthings.Add(newthing);
                     }
                 }
@@ -1394,11 +1394,11 @@ namespace IoT
                if(currentthing.Length==2)
                {
                 // get result   
-                string theawnser = GetOGCIoTResourceAsOGC(currentthing[0]);
-                theawnser = theawnser.Trim();
+                string theanswer = GetOGCIoTResourceAsOGC(currentthing[0]);
+                theanswer = theanswer.Trim();
 
                 // add the result
-                answer.Append(theawnser);
+                answer.Append(theanswer);
                 counter++;
 
                 // add , betwen all well inside dataset
