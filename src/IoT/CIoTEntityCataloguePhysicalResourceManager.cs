@@ -664,13 +664,13 @@ namespace IoT
 
                     if (resourceAttribute != null)
                     {
-                        XmlNode resoourceEndpointNode = ioTProperty.SelectSingleNode("IoTValue/value/IoTResource/endpoint");
+                        XmlNode resourceEndpointNode = ioTProperty.SelectSingleNode("IoTValue/value/IoTResource/endpoint");
                         string resourceId = "";
                         string endpointsuffix = "";
 
                         resourceId = resourceAttribute.Value;
 
-                        if (resoourceEndpointNode != null) endpointsuffix = resoourceEndpointNode.InnerText;
+                        if (resourceEndpointNode != null) endpointsuffix = resourceEndpointNode.InnerText;
 
 
                         //locate resource -->
@@ -822,12 +822,12 @@ namespace IoT
 
         public string GetIoTPropertyPresentation(XmlNode theNode)
         {
-            string IoTProoertyPresentation = "";
+            string IoTPropertyPresentation = "";
 
-            IoTProoertyPresentation = "<IoTProperty><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + System.Security.SecurityElement.Escape(theNode.Attributes.GetNamedItem("friendlyName").Value) + "</friendlyName></IoTProperty>";
+            IoTPropertyPresentation = "<IoTProperty><id>" + theNode.Attributes.GetNamedItem("id").Value + "</id><friendlyName>" + System.Security.SecurityElement.Escape(theNode.Attributes.GetNamedItem("friendlyName").Value) + "</friendlyName></IoTProperty>";
 
 
-            return IoTProoertyPresentation;
+            return IoTPropertyPresentation;
         }
 
     }
