@@ -49,7 +49,7 @@ namespace IoT
 
         public void SavePropertiesCoordinates(IoT.IOGCLocalStorageManager theMgr, string thingid)
         {
-            List<string> Location = Geometry.coordinates;
+            List<string> coordinates = Geometry.coordinates;
             string latlngAll = "";
             string lat = "";
             string lng = "";
@@ -57,7 +57,7 @@ namespace IoT
             // The first entry becomes lat and each later one overwrites lng, so with ["41,5",
             // "2,1"] this stores "41.5 2.1", "41.5" and "2.1". An empty list stores three empty
             // strings.
-            foreach (string pos in Location)
+            foreach (string pos in coordinates)
             {
                 if (latlngAll != "")
                 {
@@ -224,14 +224,14 @@ namespace IoT
         public void SaveObjects(IoT.IOGCLocalStorageManager theMgr)
         {
             // Datastreams and Locations must both be non-null, even if empty, or the loops throw.
-            foreach (Datastream Datastr in Datastreams)
+            foreach (Datastream datastream in Datastreams)
             {
-                Datastr.Save(theMgr, id);
+                datastream.Save(theMgr, id);
             }
 
-            foreach (Location Locat in Locations)
+            foreach (Location location in Locations)
             {
-                Locat.Save(theMgr, id);
+                location.Save(theMgr, id);
             }
 
         }
