@@ -169,14 +169,14 @@ namespace IoT
             List<string[]> theOGCQualifiers = new List<string[]>();
 
             // find all qualifiers
-            string filter = GetOGCQualiferString("filter", expression);
-            string select = GetOGCQualiferString("select", expression);
-            string expand = GetOGCQualiferString("expand", expression);
-            string orderby = GetOGCQualiferString("orderby", expression);
-            string top = GetOGCQualiferString("top", expression);
-            string skip = GetOGCQualiferString("skip", expression);
-            string count = GetOGCQualiferString("count", expression);
-            string xpath = GetOGCQualiferString("xpath", expression);
+            string filter = GetOGCQualifierString("filter", expression);
+            string select = GetOGCQualifierString("select", expression);
+            string expand = GetOGCQualifierString("expand", expression);
+            string orderby = GetOGCQualifierString("orderby", expression);
+            string top = GetOGCQualifierString("top", expression);
+            string skip = GetOGCQualifierString("skip", expression);
+            string count = GetOGCQualifierString("count", expression);
+            string xpath = GetOGCQualifierString("xpath", expression);
 
             // add the qualifiers to the list, in a specific order (filter, select, expand)
             string[] theQualifier;
@@ -247,7 +247,7 @@ namespace IoT
         /// <param name="qualifier"></param>
         /// <param name="expression"></param>
         /// <returns></returns>
-        public String GetOGCQualiferString(string qualifier, string expression)
+        public String GetOGCQualifierString(string qualifier, string expression)
         {
             string theQualifierString = "";
 
