@@ -506,9 +506,9 @@ namespace IoT
             {
                 string devid = e.Key.ToString();
                 string[] endpoints = (string[])e.Value;
-                string scdpendpoint = endpoints[0];
+                string scpdendpoint = endpoints[0];
                 string restendpoint = endpoints[1];
-                ret = ret + "<IoTResource><IoTresourceid>" + devid + "</IoTresourceid><SCPDendpoint>" + scdpendpoint + "</SCPDendpoint><RESTendpoint>" + restendpoint + "</RESTendpoint></IoTResource>";
+                ret = ret + "<IoTResource><IoTresourceid>" + devid + "</IoTresourceid><SCPDendpoint>" + scpdendpoint + "</SCPDendpoint><RESTendpoint>" + restendpoint + "</RESTendpoint></IoTResource>";
             }
             ret = ret + "</IoTResources>";
             return ret;
