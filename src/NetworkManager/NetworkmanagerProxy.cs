@@ -88,8 +88,7 @@ namespace NetworkManager
 
             return localAddress;
         }
-        //GetService from description [EM-C]
-        //[EH5]
+        //GetService from description
         public string GetServiceByAttributes(string description)
         {
             string localAddress = string.Empty;
@@ -167,7 +166,7 @@ namespace NetworkManager
             DeregisterHidAtNetworkManager(HID);
         }
 
-        //Unregister from NM [EHD]
+        //Unregister from NM
 
         private void DeregisterHidAtNetworkManager(string hid)
         {
