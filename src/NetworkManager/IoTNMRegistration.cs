@@ -212,8 +212,6 @@ namespace NetworkManager
                         // Keeps one probe short inside the minute-long polling interval.
                         nmService.Timeout = 5000; // 5 sec
 
-                        NetworkManager20WebReference.Part part = new NetworkManager20WebReference.Part();
-
                         NetworkManager20WebReference.Registration[] nmReg = nmService.getServiceByDescription(Description);
                         if (nmReg.Count() < 1)
                         {

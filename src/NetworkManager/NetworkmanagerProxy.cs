@@ -70,15 +70,13 @@ namespace NetworkManager
                 if (NetworkManager.Properties.Settings.Default.NetworkManagerVersion.Equals("2.0"))
                 {
                     NetworkManager20ServiceReference.NetworkManagerPortTypeClient nm_2_0 = new NetworkManagerPortTypeClient();
-                    NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                     NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription(description);
                     nm_2_0.Close();
                     localAddress = GetNetworkManagerLocalEndpointForHid(result != null && result.Count() > 0 ? result[0].virtualAddressAsString : string.Empty);
                 }
                 else
                 {
-                    string hid = string.Empty;
-                    localAddress = GetNetworkManagerLocalEndpointForHid(hid);
+                    localAddress = GetNetworkManagerLocalEndpointForHid(string.Empty);
                 }
             }
             catch (Exception e)
@@ -98,7 +96,6 @@ namespace NetworkManager
                 if (NetworkManager.Properties.Settings.Default.NetworkManagerVersion.Equals("2.0"))
                 {
                     NetworkManager20ServiceReference.NetworkManagerPortTypeClient nm_2_0 = new NetworkManagerPortTypeClient();
-                    NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                     NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription(description);
                     nm_2_0.Close();
                     localAddress = GetNetworkManagerLocalEndpointForHid(result != null && result.Count() > 0 ? result[0].virtualAddressAsString : string.Empty);
@@ -264,7 +261,6 @@ namespace NetworkManager
                     {
                         NetworkManager20ServiceReference.NetworkManagerPortTypeClient nm_2_0 = new NetworkManagerPortTypeClient();
 
-                        NetworkManager20ServiceReference.Part part = new NetworkManager20ServiceReference.Part();
                         NetworkManager20ServiceReference.Registration[] result = nm_2_0.getServiceByDescription("MY_PID_HERE");
                         nm_2_0.Close();
 
