@@ -212,8 +212,8 @@ namespace NetworkManager
                         // Keeps one probe short inside the minute-long polling interval.
                         nmService.Timeout = 5000; // 5 sec
 
-                        NetworkManager20WebReference.Registration[] nmReg = nmService.getServiceByDescription(Description);
-                        if (nmReg.Count() < 1)
+                        NetworkManager20WebReference.Registration[] registrations = nmService.getServiceByDescription(Description);
+                        if (registrations.Count() < 1)
                         {
                             this.isRegistered = false;
                             Console.WriteLine("Network Manager has been restarted.");

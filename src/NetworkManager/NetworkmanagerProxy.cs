@@ -104,10 +104,10 @@ namespace NetworkManager
                 {
                     string hid = string.Empty;
 
-                    string[] temp = new string[4];
+                    string[] hids = new string[4];
                     // A new string array holds only nulls, so hid is null here and the template is
                     // filled with an empty value.
-                    hid = temp != null && temp.Count() > 0 ? temp.FirstOrDefault() : string.Empty;
+                    hid = hids != null && hids.Count() > 0 ? hids.FirstOrDefault() : string.Empty;
 
                     localAddress = GetNetworkManagerLocalEndpointForHid(hid);
                 }
@@ -218,14 +218,14 @@ namespace NetworkManager
                     part.key = "DESCRIPTION";
                     part.value = pid;
 
-                    NetworkManager20ServiceReference.Part part1 = new NetworkManager20ServiceReference.Part();
-                    part1.key = "IotDevice";
-                    part1.value = "1.0";
+                    NetworkManager20ServiceReference.Part devicePart = new NetworkManager20ServiceReference.Part();
+                    devicePart.key = "IotDevice";
+                    devicePart.value = "1.0";
 
                     NetworkManager20ServiceReference.Part[] parts = new NetworkManager20ServiceReference.Part[2];
 
                     parts[0] = part;
-                    parts[1] = part1;
+                    parts[1] = devicePart;
 
                     this.Registration = nm_2_0.registerService(parts, address, "eu.linksmart.network.backbone.impl.soap.BackboneSOAPImpl");
                     nm_2_0.Close();
