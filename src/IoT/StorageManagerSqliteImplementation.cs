@@ -1804,8 +1804,8 @@ namespace IoT
 
                     // New properties always start with no storage window, -1 meaning unlimited.
                     // SetPropertyConfiguration changes that later.
-                    AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, (int)-1);
-                    AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, (int)-1);
+                    AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, -1);
+                    AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, -1);
                     AddParameter(ref comm, "@DeviceName", DbType.String, entityId);
                     comm.ExecuteNonQuery();
                 }
@@ -2060,8 +2060,8 @@ namespace IoT
                     AddParameter(ref comm, "@PropertyId", DbType.String, propertyId);
                     if (propertyConfiguration == null || propertyConfiguration.StorageWindows == null || 0 == propertyConfiguration.StorageWindows.Count())
                     {
-                        AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, (int)-1);
-                        AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, (int)-1);
+                        AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, -1);
+                        AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, -1);
                     }
                     else
                     {
@@ -2069,7 +2069,7 @@ namespace IoT
                         // its value and the other column gets -1.
                         if (propertyConfiguration.StorageWindows.Where(w => w.Type.Equals(WindowTypeEnum.Element)).Any())
                         {
-                            AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, (int)-1);
+                            AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, -1);
                             AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, (int)propertyConfiguration.StorageWindows.Where(w => w.Type.Equals(WindowTypeEnum.Element)).Select(w => w.Window).FirstOrDefault());
                         }
                         if (propertyConfiguration.StorageWindows.Where(w => w.Type.Equals(WindowTypeEnum.TimeSpan)).Any())
@@ -2077,7 +2077,7 @@ namespace IoT
                             // The TimeSpan window value is multiplied by 1000 before it is stored.
                             // For example, a window of 60 is stored as 60000.
                             AddParameter(ref comm, "@Meta_DataStorageWindowInMilliseconds", DbType.Int32, (int)(propertyConfiguration.StorageWindows.Where(w => w.Type.Equals(WindowTypeEnum.TimeSpan)).Select(w => w.Window).FirstOrDefault() * 1000));
-                            AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, (int)-1);
+                            AddParameter(ref comm, "@Meta_DataStorageWindowInRows", DbType.Int32, -1);
                         }
                     }
                     comm.ExecuteNonQuery();
