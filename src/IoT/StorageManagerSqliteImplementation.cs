@@ -567,8 +567,7 @@ namespace IoT
 
         public void SaveEvent(string localEventState, string subscription, string eventContent)
         {
-            string localDeviceName = deviceId;
-            SaveEventWithTime(localDeviceName, localEventState, subscription, eventContent, System.DateTime.Now);
+            SaveEventWithTime(deviceId, localEventState, subscription, eventContent, System.DateTime.Now);
         }
 
         public void SaveEvent(string localDeviceName, string localEventState, string subscription, string eventContent)
@@ -578,8 +577,7 @@ namespace IoT
 
         public void SaveEventWithTime(string localEventState, string subscription, string eventContent, System.DateTime timestamp)
         {
-            string localDeviceName = deviceId;
-            SaveEventWithTime(localDeviceName, localEventState, subscription, eventContent, timestamp);
+            SaveEventWithTime(deviceId, localEventState, subscription, eventContent, timestamp);
         }
 
         public void SaveEventWithTime(string localDeviceName, string localEventState, string subscription, string eventContent, System.DateTime timestamp)
