@@ -33,7 +33,6 @@ namespace IoT
                 {
                 binding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
                 binding.Name = "BasicHttpBinding_IRemoteStorageManager";
-                var binding2 = new WSHttpBinding(SecurityMode.Transport);
                 }
             this.channel = ChannelFactory< IRemoteStorageManager >.CreateChannel( binding, new EndpointAddress( endpoint ) );
             try {
@@ -81,14 +80,12 @@ namespace IoT
 
         public List<IotEntity> Query(DeviceQuery query)
             {
-            BasicHttpBinding binding = new BasicHttpBinding();
             using (HeaderScope())
                 return this.channel.Query(query);
             }
 
         public void Store(IotEntity state)
             {
-            BasicHttpBinding binding = new BasicHttpBinding();
             using (HeaderScope())
                 this.channel.Store(state);
             }
