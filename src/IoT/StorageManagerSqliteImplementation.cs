@@ -1098,10 +1098,10 @@ namespace IoT
             return 0;
         }
 
-        private double AsDouble(string p)
+        private double AsDouble(string text)
         {
             double d = 0;
-            if (double.TryParse(p, out d))
+            if (double.TryParse(text, out d))
             {
                 return d;
             }
@@ -1167,14 +1167,14 @@ namespace IoT
                         string deviceId = reader["DeviceName"] as string;
                         string entityname = reader["Name"] as string;
                         string entitydesc = reader["Description"] as string;
-                        string s = reader["Type"] as string;
+                        string types = reader["Type"] as string;
 
                         var d = new IotEntity()
                         {
                             Pid = deviceId,
                             Description = entitydesc,
                             Name = entityname,
-                            TypeOf = s.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
+                            TypeOf = types.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         };
                         result.Add(d);
                     }
@@ -1247,14 +1247,14 @@ namespace IoT
                             string entityname = reader["Name"] as string;
                             string entitydesc = reader["Description"] as string;
 
-                            string s = reader["Type"] as string;
+                            string types = reader["Type"] as string;
 
                             var d = new IotEntity()
                             {
                                 Pid = deviceId,
                                 Description = entitydesc,
                                 Name = entityname,
-                                TypeOf = s.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
+                                TypeOf = types.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
                             };
                             d.Properties = new List<IotProperty>();
                             result.Add(d);
@@ -1592,19 +1592,19 @@ namespace IoT
                         string entityPid = reader["DeviceName"] as string;
                         string name = reader["Name"] as string;
                         string desc = reader["Description"] as string;
-                        string s = reader["Type"] as string;
+                        string types = reader["Type"] as string;
 
                         if (!result.Where(e => e.Pid.Equals(entityPid)).Any())
                         {
-                            var p = new IotEntity()
+                            var entity = new IotEntity()
                             {
                                 Pid = entityPid,
                                 Name = name,
                                 Description = desc,
                                 Properties = new List<IotProperty>(),
-                                TypeOf = String.IsNullOrEmpty(s) ? new List<string>() : s.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
+                                TypeOf = String.IsNullOrEmpty(types) ? new List<string>() : types.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).ToList()
                             };
-                            result.Add(p);
+                            result.Add(entity);
                         }
                     }
                 }
